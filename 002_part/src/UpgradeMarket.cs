@@ -1,0 +1,210 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class UpgradeMarket : MonoBehaviour {
+
+	private float mainBuildingLvl;
+	private float woodBuildingLvl;
+	private float mudBuildingLvl;
+	private float mineBuildingLvl;
+	private float storeBuildingLvl;
+	private float farmBuildingLvl;
+	private float marketBuildingLvl;
+	public Text marketBuildingText;
+	public Text woodText;
+	public Text ironText;
+	public Text mudText;
+	public Text farmText;
+	public Text maxMerchantText;
+	private float levelFactor125;
+	private float levelFactor115;
+	private float levelFactor128;
+	private float woodValue;
+	private float storageValue;
+	private float ironValue;
+	private float mudValue;
+	private float farmValue;
+	private int twood;
+	private int tiron;
+	private int tmud;
+	private int tfarm;
+	public float woodProductionFactor;
+	public float ironProductionFactor;
+	public float mudProductionFactor;
+	public float farmProductionFactor;
+	public float storagelevelFactor;
+	private float wood;
+	private float wood2;
+	private float iron;
+	private float iron2;
+	private float mud;
+	private float mud2;
+	private float farm;
+	private float farm2;
+
+	// Use this for initialization
+	IEnumerator Start () {
+
+		//Gets the Building Level from the Database to check for Level Dependent Upgrades
+		string playerUsername = PlayerPrefs.GetString("username");
+		string password = PlayerPrefs.GetString("password");
+		
+		WWWForm sentForm = new WWWForm();
+		sentForm.AddField("playerUsername",playerUsername);
+		sentForm.AddField("password",password);
+		WWW getUrl = new WWW("http://game-server.example/cot/buildingsGet.php", sentForm);
+		yield return getUrl;
+		string sentFormResponse = getUrl.text;
+		string[] values = sentFormResponse.Split(',');
+		
+		//Choose value from uh-Database-based array, convert to float
+		storeBuildingLvl = float.Parse(values[10]);
+		marketBuildingLvl = float.Parse(values[6]);
+		woodBuildingLvl = float.Parse(values[1]);
+		mudBuildingLvl = float.Parse(values[3]);
+		mineBuildingLvl = float.Parse(values[2]);
+		farmBuildingLvl = float.Parse(values[4]);
+		
+		wood = float.Parse(values[12]);
+		wood2 = float.Parse(values[13]);
+		iron = float.Parse(values[14]);
+		iron2 = float.Parse(values[15]);
+		mud = float.Parse(values[16]);
+		mud2 = float.Parse(values[17]);
+		farm = float.Parse(values[18]);
+		farm2 = float.Parse(values[19]);
+		
+		//Calculates Production of Resources
+		storagelevelFactor = (float) Math.Pow(1.23,storeBuildingLvl - 1);
+		woodProductionFactor = (float) Math.Pow(1.16,woodBuildingLvl - 1);
+		ironProductionFactor = (float) Math.Pow(1.16,mineBuildingLvl - 1);
+		mudProductionFactor = (float) Math.Pow(1.16,mudBuildingLvl - 1);
+		farmProductionFactor = (float) Math.Pow(1.2,farmBuildingLvl - 1);
+		
+		
+		marketBuildingText.text = "Level " + marketBuildingLvl;
+		levelFactor125 = (float) Math.Pow(1.26,marketBuildingLvl);
+		levelFactor128 = (float) Math.Pow(1.28,marketBuildingLvl);
+		levelFactor115 = (float) Math.Pow(1.15,marketBuildingLvl);
+		
+		ironText.text = Convert.ToString((Math.Round(100*levelFactor125)).ToString("#,#"));
+		mudText.text = Convert.ToString((Math.Round(100*levelFactor128)).ToString("#,#"));
+		woodText.text = Convert.ToString((Math.Round(100*levelFactor125)).ToString("#,#"));
+		farmText.text = Convert.ToString((Math.Round(1*levelFactor115)).ToString("#,#"));
+		maxMerchantText.text = "Merchants: " + Convert.ToString((Math.Round(marketBuildingLvl*1.12)).ToString("#,#"));
+	
+	}
+	
+	IEnumerator getTime () {
+		WWW getTime = new WWW("http://game-server.example/cot/getTime.php");
+		yield return getTime;
+		string getTimeResponse = getTime.text;
+		
+		string[] valuesTime = getTimeResponse.Split(',');
+		
+		twood = int.Parse(valuesTime[0]);
+		tiron = int.Parse(valuesTime[1]);
+		tmud = int.Parse(valuesTime[2]);
+		tfarm = int.Parse(valuesTime[3]);
+		
+	}
+	
+	IEnumerator resetTime (string column) {
+		WWWForm resetTimeForm = new WWWForm();
+		resetTimeForm.AddField("reset",column);
+		WWW resetWood = new WWW("http://game-server.example/cot/resetTime.php", resetTimeForm);
+	    yield return resetWood;
+	}
+	// Update is called once per frame
+	void Update () {
+		StartCoroutine("getTime");
+		woodValue = (float)Math.Round((((30 * woodProductionFactor)/60) * twood));
+		ironValue = (float)Math.Round((((30 * ironProductionFactor)/60) * tiron));
+		mudValue = (float)Math.Round((((30 * mudProductionFactor)/60) * tmud));
+		farmValue = (float)Math.Round((((15 * farmProductionFactor)/60) * tfarm));
+		storageValue = (float)Math.Round( (1000 * storagelevelFactor) );
+	}
+	
+	IEnumerator updateResource (string resourcename, string resourceValue) {
+		WWWForm newResourceValue = new WWWForm ();
+		newResourceValue.AddField ("resourcename", resourcename);
+		newResourceValue.AddField ("resourceValue", resourceValue);
+		newResourceValue.AddField ("addNegativeValue", (string) "");
+	
+		WWW updateWood = new WWW ("http://game-server.example/cot/updateResource.php", newResourceValue);
+		yield return updateWood;
+	}
+	
+	IEnumerator updateBuilding () {
+	
+			//Get PlayerPrefs
+			string playerUsername = PlayerPrefs.GetString("username");
+			string password = PlayerPrefs.GetString("password");
+			
+			//Increases level of Building by 1
+			float newBuildingLvl = marketBuildingLvl+1;
+			
+			//Create and entry with building level and plauername and password
+			WWWForm updateForm = new WWWForm();
+			updateForm.AddField("marketBuildingLvl",Convert.ToString(newBuildingLvl));
+			updateForm.AddField("playerUsername",playerUsername);
+			updateForm.AddField("password",password);
+			
+			//Enters Player prefs and level of building to the Database
+			WWW updateUrl = new WWW("http://game-server.example/cot/buildingsUpdate.php", updateForm);
+			yield return updateUrl;
+			
+		
+	}
+	
+	public void upgradeMainBuilding () {
+	
+		if (wood2 + (woodValue - wood) > storageValue) {
+			wood2 = storageValue;
+			StartCoroutine(updateResource("wood2",Convert.ToString(wood2)));
+			StartCoroutine(resetTime("woodTime"));
+		} else if (iron2 + (ironValue - iron) > storageValue) {
+			iron2 = storageValue;
+			StartCoroutine(updateResource("iron2",Convert.ToString(iron2)));
+			StartCoroutine(resetTime("ironTime"));
+		} else if (mud2 + (mudValue - mud) > storageValue) {
+			mud2 = storageValue;
+			StartCoroutine(updateResource("mud2",Convert.ToString(mud2)));
+			StartCoroutine(resetTime("mudTime"));
+		} else if (farm2 + (farmValue - farm) > 15 * farmProductionFactor) {
+			farm2 = 15 * farmProductionFactor;
+			StartCoroutine(updateResource("farm2",Convert.ToString(farm2)));
+			StartCoroutine(resetTime("farmTime"));
+		}
+	
+		if ((wood2 + (woodValue - wood) >= Math.Round(100*levelFactor125)) && (iron2+ (ironValue - iron) >= Math.Round(100*levelFactor125)) 
+			 && (mud2+ (mudValue - mud) >= Math.Round(100*levelFactor128)) && (farm2+ (farmValue - farm) >= Math.Round(1*levelFactor115))) {
+			StartCoroutine("updateBuilding");
+			StartCoroutine(updateResource("wood",Convert.ToString(wood + Math.Round(100*levelFactor125))));
+			StartCoroutine(updateResource("iron",Convert.ToString(iron + Math.Round(100*levelFactor125))));
+			StartCoroutine(updateResource("mud",Convert.ToString(mud + Math.Round(100*levelFactor128))));
+			StartCoroutine(updateResource("farm",Convert.ToString(farm + Math.Round(1*levelFactor115))));
+			SceneManager.LoadScene("market");
+		}
+		
+		if ( wood2+ (woodValue - wood) < Math.Round(100*levelFactor125) ) {
+			woodText.color = Color.red;
+		}
+		
+		if ( iron2+ (ironValue - iron) < Math.Round(100*levelFactor125) ) {
+			ironText.color = Color.red;
+		}
+		
+		if ( mud2+ (mudValue - mud) < Math.Round(100*levelFactor128) ) {
+			mudText.color = Color.red;
+		}
+		
+		if ( farm2+ (farmValue - farm) < Math.Round(1*levelFactor115) ) {
+			farmText.color = Color.red;
+		}
+		
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+
+
+public class signUp : MonoBehaviour {
+	
+	public InputField username;
+	public InputField email;
+	public InputField password;
+	
+	IEnumerator signUpButton(){
+		
+		WWWForm sentForm = new WWWForm();	
+		sentForm.AddField("playerUsername", System.Convert.ToString(username.text));
+		sentForm.AddField("playerEmail", System.Convert.ToString(email.text));
+		sentForm.AddField("password", System.Convert.ToString(password.text));
+		
+		
+		WWW soldiersGetNo = new WWW("http://game.example/cot/signUp.php",sentForm);
+		yield return soldiersGetNo;
+		string response = soldiersGetNo.text;
+		
+		if (response == "Sucess") {
+			SceneManager.LoadScene("1.main"); 
+		}
+		
+		
+	}
+	
+	public void signUpButtonTest(){
+		StartCoroutine ("signUpButton");
+	}
+	
+
+
+
+
+	public void loginButton(){ //main menu button
+		SceneManager.LoadScene("1.main");
+	}		
+
+
+
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
