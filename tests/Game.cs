@@ -28,6 +28,15 @@ public sealed class Game : IDisposable
         Host.Run(args).Split('\n', StringSplitOptions.RemoveEmptyEntries)
             .Select(line => line.Split(": ", 2)).ToDictionary(p => p[0], p => p.Length > 1 ? p[1] : "");
 
+    // The vector that follows a word in a field's line, e.g. "position (1, 2, 3)", to the third decimal.
+    public static void AssertVector(string line, string word, params float[] expected)
+    {
+        string numbers = line.Split(word + " (")[1].Split(')')[0];
+        float[] actual = numbers.Split(", ").Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        Assert.Equal(expected.Length, actual.Length);
+        for (int i = 0; i < expected.Length; i++) Assert.Equal(expected[i], actual[i], 3);
+    }
+
     public Village Player(string name) => server.players.Single(p => p.name == name);
 
     public Village SignUpAndLogIn(string name)
