@@ -147,9 +147,9 @@ public class smithScript : MonoBehaviour {
 	
 	public void upgradeSoldierSW(){
 		if (wood2+(woodValue-wood) >= int.Parse(woodSWText.text) && iron2+(ironValue-iron) >= int.Parse(ironSWText.text) && mud2+(mudValue-mud) >= int.Parse(mudSWText.text)){
-			StartCoroutine(updateResource ("wood", Convert.ToString (wood + woodSWText.text)));
-			StartCoroutine(updateResource ("iron", Convert.ToString (iron + ironSWText.text)));
-			StartCoroutine(updateResource ("mud", Convert.ToString (mud + mudSWText.text)));
+			StartCoroutine(updateResource ("wood", Convert.ToString (wood + int.Parse (woodSWText.text))));
+			StartCoroutine(updateResource ("iron", Convert.ToString (iron + int.Parse (ironSWText.text))));
+			StartCoroutine(updateResource ("mud", Convert.ToString (mud + int.Parse (mudSWText.text))));
 			
 			StartCoroutine(updateSoldier("sw_researched", "1"));
 		}
@@ -157,9 +157,9 @@ public class smithScript : MonoBehaviour {
 	
 	public void upgradeSoldierAX(){
 		if (wood2+(woodValue-wood) >= int.Parse(woodAXText.text) && iron2+(ironValue-iron) >= int.Parse(ironAXText.text) && mud2+(mudValue-mud) >= int.Parse(mudAXText.text)){
-			StartCoroutine(updateResource ("wood", Convert.ToString (wood + woodAXText.text)));
-			StartCoroutine(updateResource ("iron", Convert.ToString (iron + ironAXText.text)));
-			StartCoroutine(updateResource ("mud", Convert.ToString (mud + mudAXText.text)));
+			StartCoroutine(updateResource ("wood", Convert.ToString (wood + int.Parse (woodAXText.text))));
+			StartCoroutine(updateResource ("iron", Convert.ToString (iron + int.Parse (ironAXText.text))));
+			StartCoroutine(updateResource ("mud", Convert.ToString (mud + int.Parse (mudAXText.text))));
 			
 			StartCoroutine(updateSoldier("ax_researched", "1"));
 		}
@@ -167,9 +167,9 @@ public class smithScript : MonoBehaviour {
 	
 	public void upgradeSoldierAR(){
 		if (wood2+(woodValue-wood) >= int.Parse(woodARText.text) && iron2+(ironValue-iron) >= int.Parse(ironARText.text) && mud2+(mudValue-mud) >= int.Parse(mudARText.text)){
-			StartCoroutine(updateResource ("wood", Convert.ToString (wood + woodARText.text)));
-			StartCoroutine(updateResource ("iron", Convert.ToString (iron + ironARText.text)));
-			StartCoroutine(updateResource ("mud", Convert.ToString (mud + mudARText.text)));
+			StartCoroutine(updateResource ("wood", Convert.ToString (wood + int.Parse (woodARText.text))));
+			StartCoroutine(updateResource ("iron", Convert.ToString (iron + int.Parse (ironARText.text))));
+			StartCoroutine(updateResource ("mud", Convert.ToString (mud + int.Parse (mudARText.text))));
 			
 			StartCoroutine(updateSoldier("ar_researched", "1"));
 		}
@@ -177,9 +177,9 @@ public class smithScript : MonoBehaviour {
 	
 	public void upgradeSoldierLC(){
 		if (wood2+(woodValue-wood) >= int.Parse(woodLCText.text) && iron2+(ironValue-iron) >= int.Parse(ironLCText.text) && mud2+(mudValue-mud) >= int.Parse(mudLCText.text)){
-			StartCoroutine(updateResource ("wood", Convert.ToString (wood + woodLCText.text)));
-			StartCoroutine(updateResource ("iron", Convert.ToString (iron + ironLCText.text)));
-			StartCoroutine(updateResource ("mud", Convert.ToString (mud + mudLCText.text)));
+			StartCoroutine(updateResource ("wood", Convert.ToString (wood + int.Parse (woodLCText.text))));
+			StartCoroutine(updateResource ("iron", Convert.ToString (iron + int.Parse (ironLCText.text))));
+			StartCoroutine(updateResource ("mud", Convert.ToString (mud + int.Parse (mudLCText.text))));
 			
 			StartCoroutine(updateSoldier("lc_researched", "1"));
 		}
@@ -187,9 +187,9 @@ public class smithScript : MonoBehaviour {
 	
 	public void upgradeSoldierMC(){
 		if (wood2+(woodValue-wood) >= int.Parse(woodMCText.text) && iron2+(ironValue-iron) >= int.Parse(ironMCText.text) && mud2+(mudValue-mud) >= int.Parse(mudMCText.text)){
-			StartCoroutine(updateResource ("wood", Convert.ToString (wood + woodMCText.text)));
-			StartCoroutine(updateResource ("iron", Convert.ToString (iron + ironMCText.text)));
-			StartCoroutine(updateResource ("mud", Convert.ToString (mud + mudMCText.text)));
+			StartCoroutine(updateResource ("wood", Convert.ToString (wood + int.Parse (woodMCText.text))));
+			StartCoroutine(updateResource ("iron", Convert.ToString (iron + int.Parse (ironMCText.text))));
+			StartCoroutine(updateResource ("mud", Convert.ToString (mud + int.Parse (mudMCText.text))));
 			
 			StartCoroutine(updateSoldier("mc_researched", "1"));
 		}
@@ -197,9 +197,9 @@ public class smithScript : MonoBehaviour {
 	
 	public void upgradeSoldierHC(){
 		if (wood2+(woodValue-wood) >= int.Parse(woodHCText.text) && iron2+(ironValue-iron) >= int.Parse(ironHCText.text) && mud2+(mudValue-mud) >= int.Parse(mudHCText.text)){
-			StartCoroutine(updateResource ("wood", Convert.ToString (wood + woodHCText.text)));
-			StartCoroutine(updateResource ("iron", Convert.ToString (iron + ironHCText.text)));
-			StartCoroutine(updateResource ("mud", Convert.ToString (mud + mudHCText.text)));
+			StartCoroutine(updateResource ("wood", Convert.ToString (wood + int.Parse (woodHCText.text))));
+			StartCoroutine(updateResource ("iron", Convert.ToString (iron + int.Parse (ironHCText.text))));
+			StartCoroutine(updateResource ("mud", Convert.ToString (mud + int.Parse (mudHCText.text))));
 			
 			StartCoroutine(updateSoldier("hc_researched", "1"));
 		}

@@ -252,10 +252,10 @@ public class stableScript : MonoBehaviour {
 
 	public void upgradeSoldier(){
 		if ((wood2 + (woodValue - wood)) >= int.Parse(woodText.text) && (iron2 + (ironValue - iron)) >= int.Parse(ironText.text) && (mud2 + (mudValue - mud)) >= int.Parse(mudText.text) && (farm2 + (farmValue - farm)) >= int.Parse(farmText.text)) {
-			StartCoroutine (updateResource ("wood", Convert.ToString (wood + spearInput.text)));
-			StartCoroutine (updateResource ("iron", Convert.ToString (iron + spearInput.text)));
-			StartCoroutine (updateResource ("mud", Convert.ToString (mud + spearInput.text)));
-			StartCoroutine (updateResource ("farm", Convert.ToString (farm + spearInput.text)));
+			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (spearInput.text) * int.Parse (woodText.text))));
+			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (spearInput.text) * int.Parse (ironText.text))));
+			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (spearInput.text) * int.Parse (mudText.text))));
+			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (spearInput.text) * int.Parse (farmText.text))));
 			StartCoroutine (updateSoldier ("scout", Convert.ToString (spearInput.text)));
 		}
 	}
@@ -266,10 +266,10 @@ public class stableScript : MonoBehaviour {
 
 	public void upgradeSoldierSW(){
 		if ((wood2 + (woodValue - wood)) >= int.Parse(woodSWText.text) && (iron2 + (ironValue - iron)) >= int.Parse(ironSWText.text) && (mud2 + (mudValue - mud)) >= int.Parse(mudSWText.text) && (farm2 + (farmValue - farm)) >= int.Parse(farmSWText.text)) {
-			StartCoroutine (updateResource ("wood", Convert.ToString (wood + swordInput.text)));
-			StartCoroutine (updateResource ("iron", Convert.ToString (iron + swordInput.text)));
-			StartCoroutine (updateResource ("mud", Convert.ToString (mud + swordInput.text)));
-			StartCoroutine (updateResource ("farm", Convert.ToString (farm + swordInput.text)));
+			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (swordInput.text) * int.Parse (woodSWText.text))));
+			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (swordInput.text) * int.Parse (ironSWText.text))));
+			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (swordInput.text) * int.Parse (mudSWText.text))));
+			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (swordInput.text) * int.Parse (farmSWText.text))));
 			StartCoroutine (updateSoldier ("light_cav", Convert.ToString (swordInput.text)));
 		}
 	}
@@ -280,10 +280,10 @@ public class stableScript : MonoBehaviour {
 
 	public void upgradeSoldierAX(){
 		if ((wood2 + (woodValue - wood)) >= int.Parse(woodAXText.text) && (iron2 + (ironValue - iron)) >= int.Parse(ironAXText.text) && (mud2 + (mudValue - mud)) >= int.Parse(mudAXText.text) && (farm2 + (farmValue - farm)) >= int.Parse(farmAXText.text)) {
-			StartCoroutine (updateResource ("wood", Convert.ToString (wood + axeInput.text)));
-			StartCoroutine (updateResource ("iron", Convert.ToString (iron + axeInput.text)));
-			StartCoroutine (updateResource ("mud", Convert.ToString (mud + axeInput.text)));
-			StartCoroutine (updateResource ("farm", Convert.ToString (farm + axeInput.text)));
+			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (axeInput.text) * int.Parse (woodAXText.text))));
+			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (axeInput.text) * int.Parse (ironAXText.text))));
+			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (axeInput.text) * int.Parse (mudAXText.text))));
+			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (axeInput.text) * int.Parse (farmAXText.text))));
 			StartCoroutine (updateSoldier ("heavy_cav", Convert.ToString (axeInput.text)));
 		}
 	}
@@ -294,10 +294,10 @@ public class stableScript : MonoBehaviour {
 
 	public void upgradeSoldierAR(){
 		if ((wood2 + (woodValue - wood)) >= int.Parse(woodARText.text) && (iron2 + (ironValue - iron)) >= int.Parse(ironARText.text) && (mud2 + (mudValue - mud)) >= int.Parse(mudARText.text) && (farm2 + (farmValue - farm)) >= int.Parse(farmARText.text)) {
-			StartCoroutine (updateResource ("wood", Convert.ToString (wood + archerInput.text)));
-			StartCoroutine (updateResource ("iron", Convert.ToString (iron + archerInput.text)));
-			StartCoroutine (updateResource ("mud", Convert.ToString (mud + archerInput.text)));
-			StartCoroutine (updateResource ("farm", Convert.ToString (farm + archerInput.text)));
+			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (archerInput.text) * int.Parse (woodARText.text))));
+			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (archerInput.text) * int.Parse (ironARText.text))));
+			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (archerInput.text) * int.Parse (mudARText.text))));
+			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (archerInput.text) * int.Parse (farmARText.text))));
 			StartCoroutine (updateSoldier ("mount_cav", Convert.ToString (archerInput.text)));
 		}
 	}
