@@ -126,6 +126,10 @@ public class attackScript : MonoBehaviour {
 		{
 			StartCoroutine("win");
 		}
+		else
+		{
+			StartCoroutine("defeat");
+		}
 	
 
 	}

@@ -40,6 +40,7 @@ public class grid : MonoBehaviour {
     int playerID;int firstplayerID;
 
     public Camera cam;
+    public attackScript attack;
     public Button villageButton;
     public Button nextButton;
     public Button backButton;
@@ -349,7 +350,7 @@ public class grid : MonoBehaviour {
     }
     public void atcTabButtonTrue()
     {
-
+        attack.calculateAttackPower();
     }
     void Update()
     {
