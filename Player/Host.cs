@@ -69,7 +69,8 @@ public static class Host
     {
         var lines = new List<string>();
         if (SceneManager.loadedScene != null) lines.Add("scene: " + SceneManager.loadedScene);
-        if (Moved(script) != "") lines.Add("transform:" + Moved(script));
+        string moved = Moved(script);
+        if (moved != "") lines.Add("transform:" + moved);
         foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             lines.Add(field.Name + ": " + Describe(field.GetValue(script)));
         return string.Join("\n", lines) + "\n";

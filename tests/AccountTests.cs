@@ -37,7 +37,7 @@ public class AccountTests
     public void CheckLoginWithTheRightPasswordOpensTheGameAndForgetsThePassword()
     {
         using var game = new Game();
-        game.SignUpAndLogIn("alice");
+        Game.Run("signUp", "username.text=alice", "email.text=a@example.org", "password.text=secret", "signUpButtonTest");
         Game.Run("loginphp", "usernameInput.text=alice", "passwordInput.text=secret", "loginPHP");
         var page = Game.Run("checkLoginSC");
         Assert.Equal("3.Game", page["scene"]);
@@ -49,7 +49,7 @@ public class AccountTests
     public void CheckLoginWithAWrongPasswordSaysSo()
     {
         using var game = new Game();
-        game.SignUpAndLogIn("alice");
+        Game.Run("signUp", "username.text=alice", "email.text=a@example.org", "password.text=secret", "signUpButtonTest");
         Game.Run("loginphp", "usernameInput.text=alice", "passwordInput.text=wrong", "loginPHP");
         var page = Game.Run("checkLoginSC");
         Assert.False(page.ContainsKey("scene"));
