@@ -11,6 +11,8 @@ using UnityEngine.UI;
 
 public static class Host
 {
+    const BindingFlags InspectorFields = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+
     public static string Run(params string[] args)
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -37,7 +39,7 @@ public static class Host
         Type type = typeof(signUp).Assembly.GetType(typeName) ?? throw new ArgumentException("no script " + typeName);
         var script = (MonoBehaviour)new GameObject(objectName).AddComponent(type);
         scripts.Add(script);
-        foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        foreach (FieldInfo field in type.GetFields(InspectorFields))
         {
             Type t = field.FieldType;
             if (t == typeof(GameObject)) field.SetValue(script, new GameObject(field.Name));
@@ -71,7 +73,7 @@ public static class Host
         if (SceneManager.loadedScene != null) lines.Add("scene: " + SceneManager.loadedScene);
         string moved = Moved(script);
         if (moved != "") lines.Add("transform:" + moved);
-        foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        foreach (FieldInfo field in script.GetType().GetFields(InspectorFields))
             lines.Add(field.Name + ": " + Describe(field.GetValue(script)));
         return string.Join("\n", lines) + "\n";
     }
