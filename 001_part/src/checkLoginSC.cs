@@ -29,7 +29,7 @@ public class checkLoginSC : MonoBehaviour
         form.AddField("password", password);
 
         // Take user inputted username and password and run verification with php file
-        WWW w = new WWW("http://game-server.example/cot/index.php", form);
+        WWW w = new WWW("https://game-server.example/cot/index.php", form);
         yield return w;
 
         // Tell user if the info did not match exactly

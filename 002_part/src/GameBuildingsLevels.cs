@@ -167,7 +167,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		WWWForm sentForm = new WWWForm();
 		sentForm.AddField("playerUsername", playerUsername);
 		sentForm.AddField("password", password);
-		WWW getUrl = new WWW("http://game-server.example/cot/buildingsGet.php", sentForm);
+		WWW getUrl = new WWW("https://game-server.example/cot/buildingsGet.php", sentForm);
 
 		yield return getUrl;
 		
@@ -539,7 +539,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		WWWForm sentForm = new WWWForm();
 		sentForm.AddField("playerUsername", playerUsername);
 		sentForm.AddField("password", password);
-		WWW getTime = new WWW("http://game-server.example/cot/getTime.php", sentForm);
+		WWW getTime = new WWW("https://game-server.example/cot/getTime.php", sentForm);
 		yield return getTime;
 		
 		string getTimeResponse = getTime.text;
@@ -557,7 +557,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		newResourceValue.AddField("resourcename", resourcename); 
 		newResourceValue.AddField("resourceValue", resourceValue); 
 		
-		WWW updateWood = new WWW("http://game-server.example/cot/updateResource.php", newResourceValue);
+		WWW updateWood = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
 		yield return updateWood;
 	}
 
@@ -566,7 +566,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("reset", column); 
 		
-		WWW resetWood = new WWW("http://game-server.example/cot/resetTime.php", resetTimeForm);
+		WWW resetWood = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
 		yield return resetWood;
 	}
 	void Update () {	

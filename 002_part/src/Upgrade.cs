@@ -59,7 +59,7 @@ public class Upgrade : MonoBehaviour
 		WWWForm sentForm = new WWWForm();
 		sentForm.AddField("playerUsername", playerUsername);
 		sentForm.AddField("password", password);
-		WWW getUrl = new WWW("http://game.example/cot/buildingsGet.php", sentForm);
+		WWW getUrl = new WWW("https://game.example/cot/buildingsGet.php", sentForm);
 		yield return getUrl;
 		string sentFormResponse = getUrl.text;
 		string[] values = sentFormResponse.Split(',');
@@ -102,7 +102,7 @@ public class Upgrade : MonoBehaviour
 
 	IEnumerator getTime()
 	{
-		WWW getTime = new WWW("http://game.example/cot/getTime.php");
+		WWW getTime = new WWW("https://game.example/cot/getTime.php");
 		yield return getTime;
 		string getTimeResponse = getTime.text;
 		string[] valuesTime = getTimeResponse.Split(',');
@@ -116,7 +116,7 @@ public class Upgrade : MonoBehaviour
 	{
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("reset", column);
-		WWW resetWood = new WWW("http://game.example/cot/resetTime.php", resetTimeForm);
+		WWW resetWood = new WWW("https://game.example/cot/resetTime.php", resetTimeForm);
 		yield return resetWood;
 	}
 
@@ -134,7 +134,7 @@ public class Upgrade : MonoBehaviour
 		newResourceValue.AddField ("resourcename", resourcename);
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", string.Empty);
-		WWW updateWood = new WWW ("http://game.example/cot/updateResource.php", newResourceValue);
+		WWW updateWood = new WWW ("https://game.example/cot/updateResource.php", newResourceValue);
 		yield return updateWood;
 	}
 
@@ -147,7 +147,7 @@ public class Upgrade : MonoBehaviour
 		updateForm.AddField("mainBuildingLvl", Convert.ToString(newBuildingLvl));
 		updateForm.AddField("playerUsername", playerUsername);
 		updateForm.AddField("password", password);
-		WWW updateUrl = new WWW("http://game.example/cot/buildingsUpdate.php", updateForm);
+		WWW updateUrl = new WWW("https://game.example/cot/buildingsUpdate.php", updateForm);
 		yield return updateUrl;
 	}
 

@@ -54,7 +54,7 @@ public class UpgradeBarracks : MonoBehaviour {
 		WWWForm sentForm = new WWWForm();
 		sentForm.AddField("playerUsername",playerUsername);
 		sentForm.AddField("password",password);
-		WWW getUrl = new WWW("http://game-server.example/cot/buildingsGet.php", sentForm);
+		WWW getUrl = new WWW("https://game-server.example/cot/buildingsGet.php", sentForm);
 		yield return getUrl;
 		string sentFormResponse = getUrl.text;
 		string[] values = sentFormResponse.Split(',');
@@ -97,7 +97,7 @@ public class UpgradeBarracks : MonoBehaviour {
 	}
 
 	IEnumerator getTime () {
-		WWW getTime = new WWW("http://game-server.example/cot/getTime.php");
+		WWW getTime = new WWW("https://game-server.example/cot/getTime.php");
 		yield return getTime;
 		string getTimeResponse = getTime.text;
 		
@@ -113,7 +113,7 @@ public class UpgradeBarracks : MonoBehaviour {
 	IEnumerator resetTime (string column) {
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("reset",column);
-		WWW resetWood = new WWW("http://game-server.example/cot/resetTime.php", resetTimeForm);
+		WWW resetWood = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
 	    yield return resetWood;
 	}
 	// Update is called once per frame
@@ -132,7 +132,7 @@ public class UpgradeBarracks : MonoBehaviour {
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", (string) "");
 	
-		WWW updateWood = new WWW ("http://game-server.example/cot/updateResource.php", newResourceValue);
+		WWW updateWood = new WWW ("https://game-server.example/cot/updateResource.php", newResourceValue);
 		yield return updateWood;
 	}
 	
@@ -152,7 +152,7 @@ public class UpgradeBarracks : MonoBehaviour {
 			updateForm.AddField("password",password);
 			
 			//Enters Player prefs and level of building to the Database
-			WWW updateUrl = new WWW("http://game-server.example/cot/buildingsUpdate.php", updateForm);
+			WWW updateUrl = new WWW("https://game-server.example/cot/buildingsUpdate.php", updateForm);
 			yield return updateUrl;
 			
 		

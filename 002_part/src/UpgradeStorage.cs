@@ -58,7 +58,7 @@ public class UpgradeStorage : MonoBehaviour
         sentForm.AddField("playerUsername", playerUsername);
         sentForm.AddField("password", password);
 
-        WWW getUrl = new WWW("http://game-server.example/cot/buildingsGet.php", sentForm);
+        WWW getUrl = new WWW("https://game-server.example/cot/buildingsGet.php", sentForm);
         yield return getUrl;
 
         string sentFormResponse = getUrl.text;
@@ -97,7 +97,7 @@ public class UpgradeStorage : MonoBehaviour
 
     IEnumerator getTime()
     {
-        WWW getTime = new WWW("http://game-server.example/cot/getTime.php");
+        WWW getTime = new WWW("https://game-server.example/cot/getTime.php");
         yield return getTime;
 
         string getTimeResponse = getTime.text;
@@ -114,7 +114,7 @@ public class UpgradeStorage : MonoBehaviour
     {
         WWWForm resetTimeForm = new WWWForm();
         resetTimeForm.AddField("reset", column);
-        WWW resetWood = new WWW("http://game-server.example/cot/resetTime.php", resetTimeForm);
+        WWW resetWood = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
         yield return resetWood;
     }
 
@@ -135,7 +135,7 @@ public class UpgradeStorage : MonoBehaviour
         newResourceValue.AddField("resourcename", resourcename);
         newResourceValue.AddField("resourceValue", resourceValue);
         newResourceValue.AddField("addNegativeValue", string.Empty);
-        WWW updateWood = new WWW("http://game-server.example/cot/updateResource.php", newResourceValue);
+        WWW updateWood = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
         yield return updateWood;
     }
 
@@ -151,7 +151,7 @@ public class UpgradeStorage : MonoBehaviour
         updateForm.AddField("playerUsername", playerUsername);
         updateForm.AddField("password", password);
 
-        WWW updateUrl = new WWW("http://game-server.example/cot/buildingsUpdate.php", updateForm);
+        WWW updateUrl = new WWW("https://game-server.example/cot/buildingsUpdate.php", updateForm);
         yield return updateUrl;
     }
 

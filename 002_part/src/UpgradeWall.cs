@@ -60,7 +60,7 @@ public class UpgradeWall : MonoBehaviour
         sentForm.AddField("playerUsername", playerUsername);
         sentForm.AddField("password", password);
 
-        WWW getUrl = new WWW("http://game-server.example/cot/buildingsGet.php", sentForm);
+        WWW getUrl = new WWW("https://game-server.example/cot/buildingsGet.php", sentForm);
         yield return getUrl;
 
         string sentFormResponse = getUrl.text;
@@ -102,7 +102,7 @@ public class UpgradeWall : MonoBehaviour
 
     IEnumerator getTime()
     {
-        WWW getTime = new WWW("http://game-server.example/cot/getTime.php");
+        WWW getTime = new WWW("https://game-server.example/cot/getTime.php");
         yield return getTime;
 
         string getTimeResponse = getTime.text;
@@ -119,7 +119,7 @@ public class UpgradeWall : MonoBehaviour
     {
         WWWForm resetTimeForm = new WWWForm();
         resetTimeForm.AddField("reset", column);
-        WWW resetWood = new WWW("http://game-server.example/cot/resetTime.php", resetTimeForm);
+        WWW resetWood = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
         yield return resetWood;
     }
 
@@ -140,7 +140,7 @@ public class UpgradeWall : MonoBehaviour
         newResourceValue.AddField("resourcename", resourcename);
         newResourceValue.AddField("resourceValue", resourceValue);
         newResourceValue.AddField("addNegativeValue", string.Empty);
-        WWW updateWood = new WWW("http://game-server.example/cot/updateResource.php", newResourceValue);
+        WWW updateWood = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
         yield return updateWood;
     }
 
@@ -156,7 +156,7 @@ public class UpgradeWall : MonoBehaviour
         updateForm.AddField("playerUsername", playerUsername);
         updateForm.AddField("password", password);
 
-        WWW updateUrl = new WWW("http://game-server.example/cot/buildingsUpdate.php", updateForm);
+        WWW updateUrl = new WWW("https://game-server.example/cot/buildingsUpdate.php", updateForm);
         yield return updateUrl;
     }
 

@@ -37,7 +37,7 @@ public class attackScript : MonoBehaviour {
 		WWWForm sentForm = new WWWForm();
 		sentForm.AddField("playerUsername", playerUsername);
 		sentForm.AddField("password", password);
-		WWW soldiersGetNo = new WWW("http://game-server.example/cot/soldiersGetNo.php", sentForm);
+		WWW soldiersGetNo = new WWW("https://game-server.example/cot/soldiersGetNo.php", sentForm);
 		yield return soldiersGetNo;
 		
 		string sentFormResponseS = soldiersGetNo.text;
@@ -79,7 +79,7 @@ public class attackScript : MonoBehaviour {
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("playerid", playerid); 
 		
-		WWW resetWood = new WWW("http://game-server.example/cot/win.php", resetTimeForm);
+		WWW resetWood = new WWW("https://game-server.example/cot/win.php", resetTimeForm);
 		yield return resetWood;
 	}
 
@@ -92,7 +92,7 @@ public class attackScript : MonoBehaviour {
 		defeatForm.AddField("playerUsername", playerUsername); 
 		defeatForm.AddField("password", password);
 
-		WWW defeatFormWood = new WWW("http://game-server.example/cot/defeat.php", defeatForm);
+		WWW defeatFormWood = new WWW("https://game-server.example/cot/defeat.php", defeatForm);
 		yield return defeatFormWood;
 	}
 
@@ -103,7 +103,7 @@ public class attackScript : MonoBehaviour {
 		
 		WWWForm sentForm = new WWWForm();
 		sentForm.AddField("playerID", playerid);
-		WWW soldiersGetNoDef = new WWW("http://game-server.example/cot/soldiersGetNoDefend.php", sentForm);
+		WWW soldiersGetNoDef = new WWW("https://game-server.example/cot/soldiersGetNoDefend.php", sentForm);
 		yield return soldiersGetNoDef;
 		
 		string sentFormResponseDef = soldiersGetNoDef.text;

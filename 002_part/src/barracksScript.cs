@@ -95,7 +95,7 @@ IEnumerator Start()
 		sentForm.AddField ("password", password);
 
 
-		WWW getUrl = new WWW ("http://game-server.example/cot/buildingsGet.php", sentForm);
+		WWW getUrl = new WWW ("https://game-server.example/cot/buildingsGet.php", sentForm);
 		yield return getUrl;
 
 		//get the list of buildings
@@ -131,7 +131,7 @@ IEnumerator Start()
 
 		//get soldiers researched
 
-		WWW getUrlS = new WWW ("http://game-server.example/cot/soldiersGet.php", sentForm);
+		WWW getUrlS = new WWW ("https://game-server.example/cot/soldiersGet.php", sentForm);
 		yield return getUrlS;
 
 		//get the list of soldiers researched 
@@ -187,7 +187,7 @@ IEnumerator Start()
 
 IEnumerator getTime()
 	{
-		WWW getTime = new WWW ("http://game-server.example/cot/getTime.php");
+		WWW getTime = new WWW ("https://game-server.example/cot/getTime.php");
 		yield return getTime;
 
 		string getTimeResponse = getTime.text;
@@ -205,7 +205,7 @@ IEnumerator resetTime(string column)
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField ("reset", column);
 
-		WWW resetWood = new WWW ("http://game-server.example/cot/resetTime.php", resetTimeForm);
+		WWW resetWood = new WWW ("https://game-server.example/cot/resetTime.php", resetTimeForm);
 		yield return resetWood;
 	}
 
@@ -216,7 +216,7 @@ IEnumerator updateResource(string resourcename, string resourceValue)
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", string.Empty);
 
-		WWW updateWood = new WWW ("http://game-server.example/cot/updateResource.php", newResourceValue);
+		WWW updateWood = new WWW ("https://game-server.example/cot/updateResource.php", newResourceValue);
 		yield return updateWood;
 	}
 
@@ -227,7 +227,7 @@ IEnumerator updateSoldier(string soldiername, string soldierValue)
 		newResourceValue.AddField ("soldierValue", soldierValue);
 		newResourceValue.AddField ("addNegativeValue", string.Empty);
 
-		WWW updateWood = new WWW ("http://game-server.example/cot/updateSoldiers.php", newResourceValue);
+		WWW updateWood = new WWW ("https://game-server.example/cot/updateSoldiers.php", newResourceValue);
 		yield return updateWood;
 	}
 

@@ -120,7 +120,7 @@ public class grid : MonoBehaviour {
         sentForm.AddField("playerUsername", playerUsername);
         sentForm.AddField("password", password);
 
-        WWW getUrl = new WWW("http://game-server.example/cot/buildingsGet.php", sentForm);
+        WWW getUrl = new WWW("https://game-server.example/cot/buildingsGet.php", sentForm);
         yield return getUrl;
 
         string sentFormResponse = getUrl.text;

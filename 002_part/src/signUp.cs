@@ -19,7 +19,7 @@ public class signUp : MonoBehaviour {
 		sentForm.AddField("password", System.Convert.ToString(password.text));
 		
 		
-		WWW soldiersGetNo = new WWW("http://game.example/cot/signUp.php",sentForm);
+		WWW soldiersGetNo = new WWW("https://game.example/cot/signUp.php",sentForm);
 		yield return soldiersGetNo;
 		string response = soldiersGetNo.text;
 		

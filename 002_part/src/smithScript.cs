@@ -40,7 +40,7 @@ public class smithScript : MonoBehaviour {
 		WWWForm sentForm = new WWWForm ();
 		sentForm.AddField ("playerUsername", playerUsername);
 		sentForm.AddField ("password", password);
-		WWW getUrl = new WWW ("http://evsatia.com/cot/buildingsGet.php", sentForm);
+		WWW getUrl = new WWW ("https://evsatia.com/cot/buildingsGet.php", sentForm);
 		
 		yield return getUrl;
 		
@@ -80,7 +80,7 @@ public class smithScript : MonoBehaviour {
 
 	//methods
 	IEnumerator getTime(){
-		WWW getTime = new WWW ("http://evsatia.com/cot/getTime.php");
+		WWW getTime = new WWW ("https://evsatia.com/cot/getTime.php");
 		
 		yield return getTime;
 		
@@ -96,7 +96,7 @@ public class smithScript : MonoBehaviour {
 		WWWForm resetTimeForm = new WWWForm ();
 		
 		resetTimeForm.AddField ("reset", column);
-		WWW resetWood = new WWW ("http://evsatia.com/cot/resetTime.php", resetTimeForm);
+		WWW resetWood = new WWW ("https://evsatia.com/cot/resetTime.php", resetTimeForm);
 		
 		yield return resetWood;
 	}
@@ -108,7 +108,7 @@ public class smithScript : MonoBehaviour {
 		newResourceValue.AddField ("resourcename", resourcename);
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", "");
-		WWW updateWood = new WWW("http://evsatia.com/cot/updateResource.php", newResourceValue);
+		WWW updateWood = new WWW("https://evsatia.com/cot/updateResource.php", newResourceValue);
 		
 		yield return updateWood;
 	}
@@ -120,7 +120,7 @@ public class smithScript : MonoBehaviour {
 		newResourceValue.AddField ("soldiername", soldiername);
 		newResourceValue.AddField ("soldierValue", soldierValue);
 		newResourceValue.AddField ("addNegativeValue", "");
-		WWW updateWood = new WWW("http://evsatia.com/cot/updateSoldiers.php", newResourceValue);
+		WWW updateWood = new WWW("https://evsatia.com/cot/updateSoldiers.php", newResourceValue);
 		
 		yield return updateWood;
 	}

@@ -90,7 +90,7 @@ public class stableScript : MonoBehaviour {
 		WWWForm sentForm = new WWWForm();
 		sentForm.AddField("playerUsername", playerUsername);
 		sentForm.AddField("password", password);
-		WWW getUrl = new WWW("http://game.example/cot/buildingsGet.php", sentForm);
+		WWW getUrl = new WWW("https://game.example/cot/buildingsGet.php", sentForm);
 		yield return getUrl;
 		string sentFormResponse = getUrl.text;
 		string[] values = sentFormResponse.Split(',');
@@ -118,7 +118,7 @@ public class stableScript : MonoBehaviour {
 		farmProductionFactor = (float)Math.Pow (1.2, farmBuildingLvl - 1);
 
 		//Opens soldier types depending on the barracks lvl
-		WWW getUrlS = new WWW("http://game.example/cot/soldiersGet.php", sentForm);
+		WWW getUrlS = new WWW("https://game.example/cot/soldiersGet.php", sentForm);
 		yield return getUrlS;
 
 		string sentFormResponseS = getUrlS.text;
@@ -162,7 +162,7 @@ public class stableScript : MonoBehaviour {
 
 	IEnumerator getTime()
 	{
-		WWW getTime = new WWW("http://game.example/cot/getTime.php");
+		WWW getTime = new WWW("https://game.example/cot/getTime.php");
 		yield return getTime;
 		string getTimeResponse = getTime.text;
 		string[] valuesTime = getTimeResponse.Split(',');
@@ -176,7 +176,7 @@ public class stableScript : MonoBehaviour {
 	{
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("reset", column);
-		WWW resetWood = new WWW("http://game.example/cot/resetTime.php", resetTimeForm);
+		WWW resetWood = new WWW("https://game.example/cot/resetTime.php", resetTimeForm);
 		yield return resetWood;
 	}
 
@@ -185,7 +185,7 @@ public class stableScript : MonoBehaviour {
 		newResourceValue.AddField ("resourcename", resourcename);
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", string.Empty);
-		WWW updateWood = new WWW ("http://game.example/cot/updateResource.php", newResourceValue);
+		WWW updateWood = new WWW ("https://game.example/cot/updateResource.php", newResourceValue);
 		yield return updateWood;
 	}
 
@@ -194,7 +194,7 @@ public class stableScript : MonoBehaviour {
 		newResourceValue.AddField ("soldiername", soldiername);
 		newResourceValue.AddField ("soldierValue", soldierValue);
 		newResourceValue.AddField ("addNegativeValue", string.Empty);
-		WWW updateWood = new WWW ("http://game.example/cot/updateSoldiers.php", newResourceValue);
+		WWW updateWood = new WWW ("https://game.example/cot/updateSoldiers.php", newResourceValue);
 		yield return updateWood;
 	}
 

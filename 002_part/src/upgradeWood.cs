@@ -59,7 +59,7 @@ public class UpgradeWood : MonoBehaviour {
 		sentForm.AddField("playerUsername", playerUsername);
 		sentForm.AddField("password", password);	
 		
-		WWW getUrl = new WWW("http://game.example/cot/buildingsGet.php",sentForm);
+		WWW getUrl = new WWW("https://game.example/cot/buildingsGet.php",sentForm);
 		yield return getUrl;
 
 		string sentFormResponse = getUrl.text;
@@ -102,7 +102,7 @@ public class UpgradeWood : MonoBehaviour {
 	}
 	
 	IEnumerator getTime(){
-		WWW getTime = new WWW("http://game.example/cot/getTime.php");
+		WWW getTime = new WWW("https://game.example/cot/getTime.php");
 		yield return getTime;
 
 		string getTimeResponse = getTime.text;
@@ -115,7 +115,7 @@ public class UpgradeWood : MonoBehaviour {
 	IEnumerator resetTime(string column){
 		WWWForm resetTimeForm = new WWWForm ();
 		resetTimeForm.AddField ("reset", column);
-		WWW resetWood = new WWW ("http://game.example/cot/resetTime.php", resetTimeForm);
+		WWW resetWood = new WWW ("https://game.example/cot/resetTime.php", resetTimeForm);
 		yield return resetWood;
 	}
 	// Update is called once per frame
@@ -133,7 +133,7 @@ public class UpgradeWood : MonoBehaviour {
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", "");
 		
-		WWW updateWood = new WWW ("http://game.example/cot/updateResource.php", newResourceValue);
+		WWW updateWood = new WWW ("https://game.example/cot/updateResource.php", newResourceValue);
 		yield return updateWood;
 	}
 	IEnumerator updateBuilding(){
@@ -146,7 +146,7 @@ public class UpgradeWood : MonoBehaviour {
 		updateForm.AddField("playerUsername", playerUsername);
 		updateForm.AddField("password", password);
 
-		WWW updateUrl = new WWW("http://game.example/cot/buildingsUpdate.php",updateForm);
+		WWW updateUrl = new WWW("https://game.example/cot/buildingsUpdate.php",updateForm);
 		yield return updateUrl;
 	}
 	//////THIS IS THE MAIN BUTTON TO UPGRADE WOOD / STORE VALUES OF FORMER RESOURCES ALSO

@@ -58,7 +58,7 @@ public class UpgradeWorship : MonoBehaviour {
 		sentForm.AddField("playerUsername", playerUsername);
 		sentForm.AddField("password", password);	
 		
-		WWW getUrl = new WWW("http://game.example/cot/buildingsGet.php",sentForm);
+		WWW getUrl = new WWW("https://game.example/cot/buildingsGet.php",sentForm);
 		yield return getUrl;
 
 		string sentFormResponse = getUrl.text;
@@ -101,7 +101,7 @@ public class UpgradeWorship : MonoBehaviour {
 	}
 	
 	IEnumerator getTime(){
-		WWW getTime = new WWW("http://game.example/cot/getTime.php");
+		WWW getTime = new WWW("https://game.example/cot/getTime.php");
 		yield return getTime;
 
 		string getTimeResponse = getTime.text;
@@ -114,7 +114,7 @@ public class UpgradeWorship : MonoBehaviour {
 	IEnumerator resetTime(string column){
 		WWWForm resetTimeForm = new WWWForm ();
 		resetTimeForm.AddField ("reset", column);
-		WWW resetWood = new WWW ("http://game.example/cot/resetTime.php", resetTimeForm);
+		WWW resetWood = new WWW ("https://game.example/cot/resetTime.php", resetTimeForm);
 		yield return resetWood;
 	}
 	// Update is called once per frame
@@ -133,7 +133,7 @@ public class UpgradeWorship : MonoBehaviour {
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", "");
 		
-		WWW updateWood = new WWW ("http://game.example/cot/updateResource.php", newResourceValue);
+		WWW updateWood = new WWW ("https://game.example/cot/updateResource.php", newResourceValue);
 		yield return updateWood;
 	}
 	IEnumerator updateBuilding(){
@@ -146,7 +146,7 @@ public class UpgradeWorship : MonoBehaviour {
 		updateForm.AddField("playerUsername", playerUsername);
 		updateForm.AddField("password", password);
 
-		WWW updateUrl = new WWW("http://game.example/cot/buildingsUpdate.php",updateForm);
+		WWW updateUrl = new WWW("https://game.example/cot/buildingsUpdate.php",updateForm);
 		yield return updateUrl;
 	}
 	//////THIS IS THE MAIN BUTTON TO UPGRADE WORSHIP / STORE VALUES OF FORMER RESOURCES ALSO
