@@ -46,6 +46,11 @@ public class checkLoginSC : MonoBehaviour
             // Display this text on resposne display
             responseDisplay.text = "Invalid name, password combination. \n Please try again.";
         }
+        else if (!string.IsNullOrEmpty(w.error))
+        {
+            // Tell user the server could not be reached
+            responseDisplay.text = w.error;
+        }
 
     }
 

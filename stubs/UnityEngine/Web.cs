@@ -39,6 +39,16 @@ namespace UnityEngine
             }
         }
 
+        // null when the server answered, as in Unity
+        public string error
+        {
+            get
+            {
+                Task.WaitAny(task);
+                return task.IsCompletedSuccessfully ? null : task.Exception.InnerException.Message;
+            }
+        }
+
         static Uri OnThisMachine(string url) =>
             new Uri(new Uri(Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://127.0.0.1:5080"), new Uri(url).PathAndQuery);
 
