@@ -19,12 +19,12 @@ public class WorldTests
         using var game = new Game();
         game.SignUpAndLogIn("bob");
         game.SignUpAndLogIn("alice");
-        var map = Game.Run("grid", "player9Button");
+        var map = Game.Run("grid", "player6Button");
         var tiles = Enumerable.Range(1, 72).ToLookup(i => offTheMap.Contains(i), i => map["grid" + i].Split(' ')[1]);
         Assert.All(tiles[true], sprite => Assert.Equal("none", sprite));
         Assert.Contains("trees", tiles[false]);
         Assert.All(tiles[false], sprite => Assert.Contains(sprite, new[] { "none", "trees", "lake", "mn" }));
-        Assert.Equal(2 + 3, PlayerPrefs.GetInt("playerID"));
+        Assert.Equal(2, PlayerPrefs.GetInt("playerID"));
     }
 
     [Fact]
@@ -32,8 +32,12 @@ public class WorldTests
     {
         using var game = new Game();
         game.SignUpAndLogIn("alice");
-        AssertSelected(Game.Run("grid", "player3Button", "player8Button"), 8);
+        AssertSelected(Game.Run("grid", "player7Button", "player8Button"), 8);
         Assert.Equal(2, PlayerPrefs.GetInt("playerID"));
+        Game.Run("grid", "nextButtonClick", "player9Button");
+        Assert.Equal(6 + 3, PlayerPrefs.GetInt("playerID"));
+        Game.Run("grid", "nextButtonClick", "player6Button");
+        Assert.Equal(6, PlayerPrefs.GetInt("playerID"));
         AssertSelected(Game.Run("grid", "player8Button", "player8Button"), 0);
         AssertSelected(Game.Run("grid", "player7Button", "nextButtonClick"), 0);
         Game.Run("grid", "nextButtonClick", "nextButtonClick", "player1Button");
@@ -60,7 +64,7 @@ public class WorldTests
     [InlineData(5, 0, true)]
     [InlineData(20, 0, false)]
     [InlineData(5, 5, false)]
-    public void AnAttackIsWonOnlyWhenStrongerInInfantryAndCavalry(int defendingSpears, int defendingScouts, bool won)
+    public void AnAttackIsWonOnlyWhenStrongerInInfantryAndCavalryEachTime(int defendingSpears, int defendingScouts, bool won)
     {
         using var game = new Game();
         Village bob = game.SignUpAndLogIn("bob");
@@ -71,8 +75,8 @@ public class WorldTests
         game.Post("updateSoldiers.php", "soldiername=scout", "soldierValue=1");
         var attack = Game.Run("attackScript");
         Assert.Equal(("\"10\"", "\"1\"", "\"0\""), (attack["maxSPText"], attack["maxSCText"], attack["maxHCText"]));
-        Game.Run("grid", "player7Button", "atcTabButtonTrue");
-        Assert.Equal((won ? 1 : 0, won ? 0 : 1), (bob.lostDefences, alice.lostAttacks));
+        Game.Run("grid", "player7Button", "atcTabButtonTrue", "atcTabButtonTrue");
+        Assert.Equal((won ? 2 : 0, won ? 0 : 2), (bob.lostDefences, alice.lostAttacks));
         Assert.Equal((0, 0), (alice.lostDefences, bob.lostAttacks));
         Assert.Equal("3.Game", Game.Run("attackScript", "backToGameButton")["scene"]);
     }

@@ -43,6 +43,7 @@ public class attackScript : MonoBehaviour {
 		string sentFormResponseS = soldiersGetNo.text;
 		
 		string[] values = sentFormResponseS.Split(","[0]);
+		if (values.Length < 8) yield break;
 		
 		spear = float.Parse(values[0]);
 		sword = float.Parse(values[1]);
@@ -109,18 +110,19 @@ public class attackScript : MonoBehaviour {
 		string sentFormResponseDef = soldiersGetNoDef.text;
 		
 		string[] values = sentFormResponseDef.Split(","[0]);
+		if (values.Length < 8) yield break;
 		
-		spear = float.Parse(values[0]);
-		sword = float.Parse(values[1]);
-		axe = float.Parse(values[2]);
-		archer = float.Parse(values[3]);
-		scout = float.Parse(values[4]);
-		lightCav = float.Parse(values[5]);
-		mountCav = float.Parse(values[6]);
-		heavyCav = float.Parse(values[7]);
+		float spearDef = float.Parse(values[0]);
+		float swordDef = float.Parse(values[1]);
+		float axeDef = float.Parse(values[2]);
+		float archerDef = float.Parse(values[3]);
+		float scoutDef = float.Parse(values[4]);
+		float lightCavDef = float.Parse(values[5]);
+		float mountCavDef = float.Parse(values[6]);
+		float heavyCavDef = float.Parse(values[7]);
 
-		totalDef = (spear*10) + (sword*50) + (axe*20) + (archer*10);
-		totalDefCav = (scout*10) + (lightCav*50) + (heavyCav*20) + (mountCav*10);
+		totalDef = (spearDef*10) + (swordDef*50) + (axeDef*20) + (archerDef*10);
+		totalDefCav = (scoutDef*10) + (lightCavDef*50) + (heavyCavDef*20) + (mountCavDef*10);
 
 		if (totalPower >= totalDef && totalPowerCav >= totalDefCav)
 		{

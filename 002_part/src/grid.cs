@@ -80,6 +80,9 @@ public class grid : MonoBehaviour {
         atc2Img.sprite = maskSp; atc1Img.sprite = maskSp; atc4Img.sprite = maskSp; atc5Img.sprite = maskSp; atc6Img.sprite = maskSp; atc7Img.sprite = maskSp;
         atc8Img.sprite = maskSp; atc9Img.sprite = maskSp; atc10Img.sprite = maskSp; atc11Img.sprite = maskSp; atc3Img.sprite = maskSp; atc12Img.sprite = maskSp;
 
+        exist1 = false;exist2 = false;exist3 = false;exist4 = false;exist5 = false;exist6 = false;exist7 = false;exist8 = false;
+        exist9 = false;exist10 = false;exist11 = false;exist12 = false;
+
     }
     public void randomGrids()
     {
@@ -103,7 +106,7 @@ public class grid : MonoBehaviour {
             }
 
             int rnd3 = Random.Range(0, 52);
-            if (rnd3 != rnd2 && rnd3 != x)
+            if (rnd3 != rnd2 && rnd3 != rnd1)
             {
                 grids[rnd3].sprite = mn;
             }
@@ -125,6 +128,7 @@ public class grid : MonoBehaviour {
 
         string sentFormResponse = getUrl.text;
         string[] values = sentFormResponse.Split(',');
+        if (values.Length < 21) yield break;
 
         firstplayerID = (int.Parse(values[20]));
         firstRun = true;
@@ -147,8 +151,8 @@ public class grid : MonoBehaviour {
             atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc10Img.sprite = maskSp;atc11Img.sprite = maskSp;atc12Img.sprite = maskSp;
         if (playerID > 5)
             {
-            playerID = playerID - 5;
-            PlayerPrefs.SetInt("playerID", playerID);
+            int targetID = playerID - 5;
+            PlayerPrefs.SetInt("playerID", targetID);
         }
     }
     }
@@ -166,8 +170,8 @@ public class grid : MonoBehaviour {
             atc8Img.sprite = maskSp; atc9Img.sprite = maskSp; atc10Img.sprite = maskSp; atc11Img.sprite = maskSp; atc12Img.sprite = maskSp;
             if (playerID > 5)
             {
-                playerID = playerID - 4;
-        PlayerPrefs.SetInt("playerID", playerID);
+                int targetID = playerID - 4;
+        PlayerPrefs.SetInt("playerID", targetID);
             }
         }
     }
@@ -184,8 +188,8 @@ public class grid : MonoBehaviour {
         atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc10Img.sprite = maskSp;atc11Img.sprite = maskSp;atc12Img.sprite = maskSp;
             if (playerID > 5)
             {
-                playerID = playerID - 3;
-                PlayerPrefs.SetInt("playerID", playerID);
+                int targetID = playerID - 3;
+                PlayerPrefs.SetInt("playerID", targetID);
             }
         }
     }
@@ -202,8 +206,8 @@ public class grid : MonoBehaviour {
         atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc10Img.sprite = maskSp;atc11Img.sprite = maskSp;atc12Img.sprite = maskSp;
             if (playerID > 5)
             {
-                playerID = playerID - 2;
-                PlayerPrefs.SetInt("playerID", playerID);
+                int targetID = playerID - 2;
+                PlayerPrefs.SetInt("playerID", targetID);
             }
         }
     }
@@ -220,8 +224,8 @@ public class grid : MonoBehaviour {
         atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc10Img.sprite = maskSp;atc11Img.sprite = maskSp;atc12Img.sprite = maskSp;
             if (playerID > 5)
             {
-                playerID = playerID - 1;
-                PlayerPrefs.SetInt("playerID", playerID);
+                int targetID = playerID - 1;
+                PlayerPrefs.SetInt("playerID", targetID);
             }
         }
     }
@@ -236,14 +240,14 @@ public class grid : MonoBehaviour {
 
             atc2Img.sprite = maskSp;atc1Img.sprite = maskSp;atc4Img.sprite = maskSp;atc5Img.sprite = maskSp;atc3Img.sprite = maskSp;atc7Img.sprite = maskSp;
         atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc10Img.sprite = maskSp;atc11Img.sprite = maskSp;atc12Img.sprite = maskSp;
-            if (firstRun = false)
+            if (firstRun && playerID == 0)
             {
-                playerID = firstplayerID;
-                PlayerPrefs.SetInt("playerID", playerID);
+                int targetID = firstplayerID;
+                PlayerPrefs.SetInt("playerID", targetID);
             }else
             {
-                playerID = playerID;
-                PlayerPrefs.SetInt("playerID", playerID);
+                int targetID = playerID;
+                PlayerPrefs.SetInt("playerID", targetID);
             }
         }
     }
@@ -259,8 +263,8 @@ public class grid : MonoBehaviour {
             atc2Img.sprite = maskSp;atc1Img.sprite = maskSp;atc4Img.sprite = maskSp;atc5Img.sprite = maskSp;atc6Img.sprite = maskSp;atc3Img.sprite = maskSp;
         atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc10Img.sprite = maskSp;atc11Img.sprite = maskSp;atc12Img.sprite = maskSp;
 
-            playerID = playerID + 1;
-            PlayerPrefs.SetInt("playerID", playerID);
+            int targetID = playerID + 1;
+            PlayerPrefs.SetInt("playerID", targetID);
         }
     }
 
@@ -276,8 +280,8 @@ public class grid : MonoBehaviour {
         atc3Img.sprite = maskSp; atc9Img.sprite = maskSp; atc10Img.sprite = maskSp; atc11Img.sprite = maskSp; atc12Img.sprite = maskSp;
 
 
-            playerID = playerID + 2;
-            PlayerPrefs.SetInt("playerID", playerID);
+            int targetID = playerID + 2;
+            PlayerPrefs.SetInt("playerID", targetID);
         }
     }
 
@@ -293,8 +297,8 @@ public class grid : MonoBehaviour {
         atc8Img.sprite = maskSp;atc3Img.sprite = maskSp;atc10Img.sprite = maskSp;atc11Img.sprite = maskSp;atc12Img.sprite = maskSp;
 
 
-        playerID = firstplayerID + 3;
-            PlayerPrefs.SetInt("playerID", playerID);
+        int targetID = playerID + 3;
+            PlayerPrefs.SetInt("playerID", targetID);
         }
     }
 
@@ -308,8 +312,8 @@ public class grid : MonoBehaviour {
 
             atc2Img.sprite = maskSp;atc1Img.sprite = maskSp;atc4Img.sprite = maskSp;atc5Img.sprite = maskSp;atc6Img.sprite = maskSp;atc7Img.sprite = maskSp;
         atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc3Img.sprite = maskSp;atc11Img.sprite = maskSp;atc12Img.sprite = maskSp;
-            playerID = playerID + 4;
-            PlayerPrefs.SetInt("playerID", playerID);
+            int targetID = playerID + 4;
+            PlayerPrefs.SetInt("playerID", targetID);
         }
     }
 
@@ -323,8 +327,8 @@ public class grid : MonoBehaviour {
 
             atc2Img.sprite = maskSp;atc1Img.sprite = maskSp;atc4Img.sprite = maskSp;atc5Img.sprite = maskSp;atc6Img.sprite = maskSp;atc7Img.sprite = maskSp;
         atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc10Img.sprite = maskSp;atc3Img.sprite = maskSp;atc12Img.sprite = maskSp;
-            playerID = playerID + 5;
-            PlayerPrefs.SetInt("playerID", playerID);
+            int targetID = playerID + 5;
+            PlayerPrefs.SetInt("playerID", targetID);
         }
     }
 
@@ -338,8 +342,8 @@ public class grid : MonoBehaviour {
 
             atc2Img.sprite = maskSp;atc1Img.sprite = maskSp;atc4Img.sprite = maskSp;atc5Img.sprite = maskSp;atc6Img.sprite = maskSp;atc7Img.sprite = maskSp;
         atc8Img.sprite = maskSp;atc9Img.sprite = maskSp;atc10Img.sprite = maskSp;atc11Img.sprite = maskSp;atc3Img.sprite = maskSp;
-            playerID = playerID + 6;
-            PlayerPrefs.SetInt("playerID", playerID);
+            int targetID = playerID + 6;
+            PlayerPrefs.SetInt("playerID", targetID);
         }
     }
 
