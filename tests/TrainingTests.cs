@@ -35,8 +35,9 @@ public class TrainingTests
         Village alice = game.SignUpAndLogIn("alice");
         int[] cost = unitCosts[code];
         var page = Game.Run(UnitCosts(script, slider + "Slider.value=3", "upgradeSoldier" + code));
-        Assert.Equal($"value 3 max {Math.Round(500.0 / cost[0])}", page[slider + "Slider"]);
-        Assert.Equal(("\"3\"", $"\"{Math.Round(500.0 / cost[0])}\""), (page[slider + "Input"], page["max" + max + "Soldiers"]));
+        double most = Math.Round(Enumerable.Range(0, 4).Min(r => (r == 3 ? 15.0 : 500.0) / cost[r]));
+        Assert.Equal($"value 3 max {most}", page[slider + "Slider"]);
+        Assert.Equal(("\"3\"", $"\"{most}\""), (page[slider + "Input"], page["max" + max + "Soldiers"]));
         Assert.Equal(3, alice.soldiers[soldier]);
         Assert.Equal(3, alice.soldiers.Sum());
         for (int r = 0; r < 4; r++) Assert.Equal(3 * cost[r], alice.resources[2 * r]);
@@ -81,23 +82,27 @@ public class TrainingTests
         Assert.Equal(20, alice.resources[6]);
     }
 
-    [Fact]
-    public void TheSmithsLevelOpensItsDividers()
+    [Theory]
+    [InlineData(10, 2)]
+    [InlineData(7, 1)]
+    public void TheSmithsLevelOpensItsDividers(int level, int open)
     {
         using var game = new Game();
         game.SignUpAndLogIn("alice");
-        game.Post("buildingsUpdate.php", "playerUsername=alice", "smithBuildingLvl=10");
+        game.Post("buildingsUpdate.php", "playerUsername=alice", "smithBuildingLvl=" + level);
         var page = Game.Run(ResearchCosts());
-        for (int i = 1; i <= 6; i++) Assert.EndsWith("active " + (i > 2), page["devider" + i]);
+        for (int i = 1; i <= 6; i++) Assert.EndsWith("active " + (i > open), page["devider" + i]);
     }
 
     [Fact]
-    public void ShortOfAResourceNothingIsTrainedOrResearched()
+    public void ShortOfAResourceForTheCountChosenNothingIsTrainedOrResearched()
     {
         using var game = new Game();
         Village alice = game.SignUpAndLogIn("alice");
         Game.Run(UnitCosts("barracksScript", "mudText.text=600", "spearSlider.value=3", "upgradeSoldier"));
         Game.Run(UnitCosts("stableScript", "farmARText.text=20", "archerSlider.value=1", "upgradeSoldierAR"));
+        Game.Run(UnitCosts("barracksScript", "swordSlider.value=20", "upgradeSoldierSW"));
+        Game.Run(UnitCosts("stableScript", "spearSlider.value=20", "upgradeSoldier"));
         Game.Run(ResearchCosts("ironLCText.text=501", "upgradeSoldierLC"));
         Assert.Equal(new double[8], alice.soldiers);
         Assert.Equal(new double[6], alice.research);

@@ -18,16 +18,34 @@ public class UpgradeTests
     [InlineData("UpgradeWorship", 9, "worship")]
     [InlineData("UpgradeStorage", 10, "store")]
     [InlineData("UpgradeWall", 11, "wall")]
-    public void UpgradeRaisesTheLevelAndChargesTheCostShown(string script, int building, string scene)
+    public void UpgradeHoldsEachResourceAtItsCapRaisesTheLevelAndChargesTheCostShown(string script, int building, string scene)
     {
         using var game = new Game();
         Village alice = game.SignUpAndLogIn("alice");
+        game.Post("updateResource.php", "resourcename=wood2", "resourceValue=5000");
+        game.Post("updateResource.php", "resourcename=iron2", "resourceValue=5000");
         var page = Game.Run(script, "upgradeMainBuilding");
         Assert.Equal(scene, page["scene"]);
         Assert.Contains("\"Level 1\"", page.Values);
         Assert.Equal(2, alice.levels[building]);
+        Assert.Equal((1000, 1000), (alice.resources[1], alice.resources[3]));
         for (int r = 0; r < spent.Length; r++)
             Assert.Equal(Cost(page, spent[r]), alice.resources[2 * r]);
+    }
+
+    [Fact]
+    public void WoodProducedBeyondTheCapDoesNotPayForAnUpgrade()
+    {
+        using var game = new Game();
+        Village alice = game.SignUpAndLogIn("alice");
+        game.Post("buildingsUpdate.php", "playerUsername=alice", "mainBuildingLvl=12", "farmBuildingLvl=10");
+        foreach (string stored in new[] { "iron2=1000", "mud2=1000", "farm2=50" })
+            game.Post("updateResource.php", "resourcename=" + stored.Split('=')[0], "resourceValue=" + stored.Split('=')[1]);
+        alice.clocks[0] = DateTime.UtcNow.AddHours(-1);
+        var page = Game.Run("Upgrade", "upgradeMainBuilding");
+        Assert.Equal(12, alice.levels[0]);
+        Assert.EndsWith("color RGBA(1, 0, 0, 1)", page["woodText"]);
+        Assert.Equal((1000, 0), (alice.resources[1], alice.resources[0]));
     }
 
     [Fact]

@@ -30,14 +30,31 @@ public class VillageTests
         using var game = new Game();
         Village alice = game.SignUpAndLogIn("alice");
         game.Post("updateResource.php", "resourcename=wood2", "resourceValue=5000");
+        game.Post("updateResource.php", "resourcename=wood", "resourceValue=200");
         game.Post("updateResource.php", "resourcename=farm2", "resourceValue=40");
         DateTime signUp = alice.clocks[0];
         Thread.Sleep(20);
         var village = Game.Run("GameBuildingsLevels");
         Assert.Equal(("\"1,000 / 1,000\"", "value 100 max 1"), (village["woodText"], village["woodSlider"]));
         Assert.Equal("\"15 / 15\"", village["farmText"]);
-        Assert.Equal((1000, 500, 15), (alice.resources[1], alice.resources[3], alice.resources[7]));
+        Assert.Equal((1200, 500, 15), (alice.resources[1], alice.resources[3], alice.resources[7]));
         Assert.True(alice.clocks[0] > signUp && alice.clocks[3] > signUp && alice.clocks[1] == signUp);
+        Assert.Equal("\"1,000 / 1,000\"", Game.Run("GameBuildingsLevels")["woodText"]);
+    }
+
+    [Theory]
+    [InlineData("GameBuildingsLevels")]
+    [InlineData("grid")]
+    [InlineData("UpgradeWorship")]
+    public void AFailedReplyStopsTheScriptWithoutAnError(string script)
+    {
+        using var game = new Game();
+        var errors = new StringWriter();
+        TextWriter console = Console.Error;
+        Console.SetError(errors);
+        try { Game.Run(script); }
+        finally { Console.SetError(console); }
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]

@@ -174,6 +174,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		string sentFormResponse = getUrl.text;
 		
 		string[] values = sentFormResponse.Split(","[0]);
+		if (values.Length < 20) yield break;
 		mainBuildingLvl = float.Parse(values[0]);
 		
 		if (mainBuildingLvl > 0 && mainBuildingLvl < 5)
@@ -544,6 +545,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		
 		string getTimeResponse = getTime.text;
 		string[] valuesTime = getTimeResponse.Split(","[0]);
+		if (valuesTime.Length < 4) yield break;
 		
 		twood = int.Parse(valuesTime[0]);
 		tiron = int.Parse(valuesTime[1]);
@@ -587,6 +589,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		    farmProductionFactor / 60 / 60 * tfarm);
         
 		storageValue = (float)Math.Round(1000 * levelFactor);
+		if (storageValue == 0) return; // the levels have not come from the server yet
 		
 		if (wood2 + (woodValue - wood) <= storageValue)
 		{
@@ -598,7 +601,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		}
 		else if (wood2 + (woodValue - wood) > storageValue)
 		{
-			wood2 = storageValue;
+			wood2 = storageValue + wood;
 			
 			StartCoroutine(updateResource("wood2",Convert.ToString(wood2)));
 			StartCoroutine(resetTime("woodTime"));
@@ -623,7 +626,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		}
 		else if (iron2 + (ironValue - iron) > storageValue)
 		{
-			iron2 = storageValue;
+			iron2 = storageValue + iron;
 			
 			StartCoroutine(updateResource("iron2",Convert.ToString(iron2)));
 			StartCoroutine(resetTime("ironTime"));
@@ -647,7 +650,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		}
 		else if (mud2 + (mudValue - mud) > storageValue)
 		{
-			mud2 = storageValue;
+			mud2 = storageValue + mud;
 			
 			StartCoroutine(updateResource("mud2",Convert.ToString(mud2)));
 			StartCoroutine(resetTime("mudTime"));
@@ -673,7 +676,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		}
 		else if (farm2 + (farmValue - farm) > (15 * farmProductionFactor))
 		{
-			farm2 = (15 * farmProductionFactor);
+			farm2 = (15 * farmProductionFactor) + farm;
 			
 			StartCoroutine(updateResource("farm2",Convert.ToString(farm2)));
 			StartCoroutine(resetTime("farmTime"));

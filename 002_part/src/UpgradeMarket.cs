@@ -59,6 +59,7 @@ public class UpgradeMarket : MonoBehaviour {
 		yield return getUrl;
 		string sentFormResponse = getUrl.text;
 		string[] values = sentFormResponse.Split(',');
+		if (values.Length < 20) yield break;
 		
 		//Choose value from uh-Database-based array, convert to float
 		storeBuildingLvl = float.Parse(values[10]);
@@ -104,6 +105,7 @@ public class UpgradeMarket : MonoBehaviour {
 		string getTimeResponse = getTime.text;
 		
 		string[] valuesTime = getTimeResponse.Split(',');
+		if (valuesTime.Length < 4) yield break;
 		
 		twood = int.Parse(valuesTime[0]);
 		tiron = int.Parse(valuesTime[1]);
@@ -163,19 +165,26 @@ public class UpgradeMarket : MonoBehaviour {
 	public void upgradeMainBuilding () {
 	
 		if (wood2 + (woodValue - wood) > storageValue) {
-			wood2 = storageValue;
+			wood2 = storageValue + wood;
+			woodValue = 0;
 			StartCoroutine(updateResource("wood2",Convert.ToString(wood2)));
 			StartCoroutine(resetTime("woodTime"));
-		} else if (iron2 + (ironValue - iron) > storageValue) {
-			iron2 = storageValue;
+		}
+		if (iron2 + (ironValue - iron) > storageValue) {
+			iron2 = storageValue + iron;
+			ironValue = 0;
 			StartCoroutine(updateResource("iron2",Convert.ToString(iron2)));
 			StartCoroutine(resetTime("ironTime"));
-		} else if (mud2 + (mudValue - mud) > storageValue) {
-			mud2 = storageValue;
+		}
+		if (mud2 + (mudValue - mud) > storageValue) {
+			mud2 = storageValue + mud;
+			mudValue = 0;
 			StartCoroutine(updateResource("mud2",Convert.ToString(mud2)));
 			StartCoroutine(resetTime("mudTime"));
-		} else if (farm2 + (farmValue - farm) > 15 * farmProductionFactor) {
-			farm2 = 15 * farmProductionFactor;
+		}
+		if (farm2 + (farmValue - farm) > 15 * farmProductionFactor) {
+			farm2 = 15 * farmProductionFactor + farm;
+			farmValue = 0;
 			StartCoroutine(updateResource("farm2",Convert.ToString(farm2)));
 			StartCoroutine(resetTime("farmTime"));
 		}

@@ -61,6 +61,7 @@ public class UpgradeSmith : MonoBehaviour {
 		yield return getUrl;
 		string sentFormResponse = getUrl.text;
 		string[] values = sentFormResponse.Split(","[0]);
+		if (values.Length < 20) yield break;
 
 		mainBuildingLvl = float.Parse(values[0]);
 		storeBuildingLvl = float.Parse(values[10]);
@@ -102,6 +103,7 @@ public class UpgradeSmith : MonoBehaviour {
 		string getTimeResponse = getTime.text;
 		
 		string[] valuesTime = getTimeResponse.Split(","[0]);
+		if (valuesTime.Length < 4) yield break;
 		
 		twood = int.Parse(valuesTime[0]);
 		tiron = int.Parse(valuesTime[1]);
@@ -156,22 +158,26 @@ public class UpgradeSmith : MonoBehaviour {
 	public void upgradeMainBuilding () {
 
 		if (wood2 + (woodValue - wood) > storageValue) {
-			wood2 = storageValue;
+			wood2 = storageValue + wood;
+			woodValue = 0;
 			StartCoroutine (updateResource ("wood2", System.Convert.ToString (wood2)));
 			StartCoroutine(resetTime("woodTime"));
-		} else
+		}
 		if (iron2 + (ironValue - iron) > storageValue) {
-			iron2 = storageValue;
+			iron2 = storageValue + iron;
+			ironValue = 0;
 			StartCoroutine (updateResource ("iron2", System.Convert.ToString (iron2)));
 			StartCoroutine(resetTime("ironTime"));
-		} else
+		}
 		if (mud2 + (mudValue - mud) > storageValue) {
-			mud2 = storageValue;
+			mud2 = storageValue + mud;
+			mudValue = 0;
 			StartCoroutine (updateResource ("mud2", System.Convert.ToString (mud2)));
 			StartCoroutine(resetTime("mudTime"));
-		} else
+		}
 		if (farm2 + (farmValue - farm) > 15 * farmProductionFactor) {
-			farm2 = 15 * farmProductionFactor;
+			farm2 = 15 * farmProductionFactor + farm;
+			farmValue = 0;
 			StartCoroutine (updateResource ("farm2", System.Convert.ToString (farm2)));
 			StartCoroutine(resetTime("farmTime"));
 		}

@@ -103,6 +103,7 @@ IEnumerator Start()
 
 		//split the lvls in array
 		string[] values = sentFormResponse.Split (","[0]);
+		if (values.Length < 20) yield break;
 
 		//convert the array in integer so we can compare it
 		barracksBuildingLvl = float.Parse (values [7]);
@@ -139,6 +140,7 @@ IEnumerator Start()
 
 		//split the lvls in array
 		string[] valuesS = sentFormResponseS.Split (","[0]);
+		if (valuesS.Length < 6) yield break;
 
 		//convert the array in integer so we can compare it
 		float sw_researched =int.Parse(valuesS [0]);
@@ -192,6 +194,7 @@ IEnumerator getTime()
 
 		string getTimeResponse = getTime.text;
 		string[] valuesTime = getTimeResponse.Split (","[0]);
+		if (valuesTime.Length < 4) yield break;
 
 		twood = int.Parse (valuesTime [0]);
 		tiron = int.Parse (valuesTime [1]);
@@ -245,61 +248,65 @@ void Update ()
 
 				if (wood2 + (woodValue - wood) > storageValue)
 		{
-			wood2 = storageValue;
+			wood2 = storageValue + wood;
+			woodValue = 0;
 			StartCoroutine (updateResource ("wood2", Convert.ToString(wood2)));
 			StartCoroutine (resetTime ("woodTime"));
 		}
-		else if (iron2 + (ironValue - iron) > storageValue)
+		if (iron2 + (ironValue - iron) > storageValue)
 		{
-			iron2 = storageValue;
+			iron2 = storageValue + iron;
+			ironValue = 0;
 			StartCoroutine (updateResource ("iron2", Convert.ToString(iron2)));
 			StartCoroutine (resetTime ("ironTime"));
 		}
-		else if (mud2 + (mudValue - mud) > storageValue) 
+		if (mud2 + (mudValue - mud) > storageValue) 
 		{
-			mud2 = storageValue;
+			mud2 = storageValue + mud;
+			mudValue = 0;
 			StartCoroutine (updateResource ("mud2", Convert.ToString(mud2)));
 			StartCoroutine (resetTime ("mudTime"));
 		}
-		else if (farm2 + (farmValue - farm) > 15 * farmProductionFactor) 
+		if (farm2 + (farmValue - farm) > 15 * farmProductionFactor) 
 		{
-			farm2 = 15*farmProductionFactor;
+			farm2 = 15*farmProductionFactor + farm;
+			farmValue = 0;
 			StartCoroutine (updateResource ("farm2", Convert.ToString(farm2)));
 			StartCoroutine (resetTime ("farmTime"));
 		}
 
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodText.text) && iron2 + (ironValue - iron) > float.Parse(ironText.text) && mud2 + (mudValue - mud) > float.Parse(mudText.text) && farm2 + (farmValue - farm) > float.Parse(farmText.text)) {
-			maxSPSoldiers.text = Convert.ToString (Mathf.Round ((wood2 + (woodValue - wood)) / int.Parse (woodText.text)).ToString ("#,#"));
+			maxSPSoldiers.text = Convert.ToString (Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodText.text), (iron2 + (ironValue - iron)) / int.Parse (ironText.text), (mud2 + (mudValue - mud)) / int.Parse (mudText.text), (farm2 + (farmValue - farm)) / int.Parse (farmText.text))).ToString ("#,#"));
 		}
-		spearSlider.maxValue = Mathf.Round ((wood2 + (woodValue - wood)) / int.Parse (woodText.text));
+		spearSlider.maxValue = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodText.text), (iron2 + (ironValue - iron)) / int.Parse (ironText.text), (mud2 + (mudValue - mud)) / int.Parse (mudText.text), (farm2 + (farmValue - farm)) / int.Parse (farmText.text)));
 		spearInput.text = Convert.ToString (Mathf.Round(spearSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodSWText.text) && iron2 + (ironValue - iron) > float.Parse(ironSWText.text) && mud2 + (mudValue - mud) > float.Parse(mudSWText.text) && farm2 + (farmValue - farm) > float.Parse(farmSWText.text)) {
-			maxSWSoldiers.text = Convert.ToString (Mathf.Round ((wood2 + (woodValue - wood)) / int.Parse (woodSWText.text)).ToString ("#,#"));
+			maxSWSoldiers.text = Convert.ToString (Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodSWText.text), (iron2 + (ironValue - iron)) / int.Parse (ironSWText.text), (mud2 + (mudValue - mud)) / int.Parse (mudSWText.text), (farm2 + (farmValue - farm)) / int.Parse (farmSWText.text))).ToString ("#,#"));
 		}
-		swordSlider.maxValue = Mathf.Round ((wood2 + (woodValue - wood)) / int.Parse (woodSWText.text));
+		swordSlider.maxValue = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodSWText.text), (iron2 + (ironValue - iron)) / int.Parse (ironSWText.text), (mud2 + (mudValue - mud)) / int.Parse (mudSWText.text), (farm2 + (farmValue - farm)) / int.Parse (farmSWText.text)));
 		swordInput.text = Convert.ToString (Mathf.Round(swordSlider.value));
 
 
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodAXText.text) && iron2 + (ironValue - iron) > float.Parse(ironAXText.text) && mud2 + (mudValue - mud) > float.Parse(mudAXText.text) && farm2 + (farmValue - farm) > float.Parse(farmAXText.text)) {
-			maxAXSoldiers.text = Convert.ToString (Mathf.Round ((wood2 + (woodValue - wood)) / int.Parse (woodAXText.text)).ToString ("#,#"));
+			maxAXSoldiers.text = Convert.ToString (Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodAXText.text), (iron2 + (ironValue - iron)) / int.Parse (ironAXText.text), (mud2 + (mudValue - mud)) / int.Parse (mudAXText.text), (farm2 + (farmValue - farm)) / int.Parse (farmAXText.text))).ToString ("#,#"));
 		}
-		axeSlider.maxValue = Mathf.Round ((wood2 + (woodValue - wood)) / int.Parse (woodAXText.text));
+		axeSlider.maxValue = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodAXText.text), (iron2 + (ironValue - iron)) / int.Parse (ironAXText.text), (mud2 + (mudValue - mud)) / int.Parse (mudAXText.text), (farm2 + (farmValue - farm)) / int.Parse (farmAXText.text)));
 		axeInput.text = Convert.ToString (Mathf.Round(axeSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodARText.text) && iron2 + (ironValue - iron) > float.Parse(ironARText.text) && mud2 + (mudValue - mud) > float.Parse(mudARText.text) && farm2 + (farmValue - farm) > float.Parse(farmARText.text)) {
-			maxARSoldiers.text = Convert.ToString (Mathf.Round ((wood2 + (woodValue - wood)) / int.Parse (woodARText.text)).ToString ("#,#"));
+			maxARSoldiers.text = Convert.ToString (Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodARText.text), (iron2 + (ironValue - iron)) / int.Parse (ironARText.text), (mud2 + (mudValue - mud)) / int.Parse (mudARText.text), (farm2 + (farmValue - farm)) / int.Parse (farmARText.text))).ToString ("#,#"));
 		}
-		archerSlider.maxValue = Mathf.Round ((wood2 + (woodValue - wood)) / int.Parse (woodARText.text));
+		archerSlider.maxValue = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodARText.text), (iron2 + (ironValue - iron)) / int.Parse (ironARText.text), (mud2 + (mudValue - mud)) / int.Parse (mudARText.text), (farm2 + (farmValue - farm)) / int.Parse (farmARText.text)));
 		archerInput.text = Convert.ToString (Mathf.Round(archerSlider.value));
 
 	}
 
 public void upgradeSoldier()
 	{
-		if (wood2 +(woodValue - wood)>=int.Parse(woodText.text) && iron2 + (ironValue - iron)>=int.Parse(ironText.text) && mud2 + (mudValue - mud)>=int.Parse(mudText.text) && farm2 + (farmValue - farm)>=int.Parse(farmText.text)) {
+		if (wood2 +(woodValue - wood)>=int.Parse (spearInput.text) * int.Parse(woodText.text) && iron2 + (ironValue - iron)>=int.Parse (spearInput.text) * int.Parse(ironText.text) && mud2 + (mudValue - mud)>=int.Parse (spearInput.text) * int.Parse(mudText.text) && farm2 + (farmValue - farm)>=int.Parse (spearInput.text) * int.Parse(farmText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (spearInput.text) * int.Parse (woodText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (spearInput.text) * int.Parse (ironText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (spearInput.text) * int.Parse (mudText.text))));
@@ -315,7 +322,7 @@ public void resetSoldier()
 	}
 public void upgradeSoldierSW()
 	{
-		if (wood2 +(woodValue - wood)>=int.Parse(woodSWText.text) && iron2 + (ironValue - iron)>=int.Parse(ironSWText.text) && mud2 + (mudValue - mud)>=int.Parse(mudSWText.text) && farm2 + (farmValue - farm)>=int.Parse(farmSWText.text)) {
+		if (wood2 +(woodValue - wood)>=int.Parse (swordInput.text) * int.Parse(woodSWText.text) && iron2 + (ironValue - iron)>=int.Parse (swordInput.text) * int.Parse(ironSWText.text) && mud2 + (mudValue - mud)>=int.Parse (swordInput.text) * int.Parse(mudSWText.text) && farm2 + (farmValue - farm)>=int.Parse (swordInput.text) * int.Parse(farmSWText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (swordInput.text) * int.Parse (woodSWText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (swordInput.text) * int.Parse (ironSWText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (swordInput.text) * int.Parse (mudSWText.text))));
@@ -330,7 +337,7 @@ public void resetSoldierSW()
 	}
 public void upgradeSoldierAX()
 	{
-		if (wood2 +(woodValue - wood)>=int.Parse(woodAXText.text) && iron2 + (ironValue - iron)>=int.Parse(ironAXText.text) && mud2 + (mudValue - mud)>=int.Parse(mudAXText.text) && farm2 + (farmValue - farm)>=int.Parse(farmAXText.text)) {
+		if (wood2 +(woodValue - wood)>=int.Parse (axeInput.text) * int.Parse(woodAXText.text) && iron2 + (ironValue - iron)>=int.Parse (axeInput.text) * int.Parse(ironAXText.text) && mud2 + (mudValue - mud)>=int.Parse (axeInput.text) * int.Parse(mudAXText.text) && farm2 + (farmValue - farm)>=int.Parse (axeInput.text) * int.Parse(farmAXText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (axeInput.text) * int.Parse (woodAXText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (axeInput.text) * int.Parse (ironAXText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (axeInput.text) * int.Parse (mudAXText.text))));
@@ -345,7 +352,7 @@ public void resetSoldierAX()
 	}
 public void upgradeSoldierAR()
 	{
-		if (wood2 +(woodValue - wood)>=int.Parse(woodARText.text) && iron2 + (ironValue - iron)>=int.Parse(ironARText.text) && mud2 + (mudValue - mud)>=int.Parse(mudARText.text) && farm2 + (farmValue - farm)>=int.Parse(farmARText.text)) {
+		if (wood2 +(woodValue - wood)>=int.Parse (archerInput.text) * int.Parse(woodARText.text) && iron2 + (ironValue - iron)>=int.Parse (archerInput.text) * int.Parse(ironARText.text) && mud2 + (mudValue - mud)>=int.Parse (archerInput.text) * int.Parse(mudARText.text) && farm2 + (farmValue - farm)>=int.Parse (archerInput.text) * int.Parse(farmARText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (archerInput.text) * int.Parse (woodARText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (archerInput.text) * int.Parse (ironARText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (archerInput.text) * int.Parse (mudARText.text))));

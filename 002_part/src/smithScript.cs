@@ -46,6 +46,7 @@ public class smithScript : MonoBehaviour {
 		
 		string sentFormResponse = getUrl.text;
 		string[] values = sentFormResponse.Split(","[0]);
+		if (values.Length < 20) yield break;
 		smithBuildingLvl = float.Parse (values [5]);
 		storeBuildingLvl = float.Parse (values [10]);
 		woodBuildingLvl = float.Parse (values [1]);
@@ -70,12 +71,12 @@ public class smithScript : MonoBehaviour {
 		mudProductionFactor = Mathf.Pow (1.16f, mudBuildingLvl-1f);
 		farmProductionFactor = Mathf.Pow (1.2f, farmBuildingLvl-1f);
 		
-		if(smithBuildingLvl == 5){devider1.gameObject.SetActive(false);}
-		else if(smithBuildingLvl == 10){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false);}
-		else if(smithBuildingLvl == 15){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false); devider3.gameObject.SetActive(false); }
-		else if(smithBuildingLvl == 20){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false); devider3.gameObject.SetActive(false); devider4.gameObject.SetActive(false);}
-		else if(smithBuildingLvl == 25){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false); devider3.gameObject.SetActive(false); devider4.gameObject.SetActive(false); devider5.gameObject.SetActive(false);}
-		else if(smithBuildingLvl == 30){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false); devider3.gameObject.SetActive(false); devider4.gameObject.SetActive(false); devider5.gameObject.SetActive(false); devider6.gameObject.SetActive(false);}
+		if(smithBuildingLvl >= 5 && smithBuildingLvl < 10){devider1.gameObject.SetActive(false);}
+		else if(smithBuildingLvl >= 10 && smithBuildingLvl < 15){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false);}
+		else if(smithBuildingLvl >= 15 && smithBuildingLvl < 20){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false); devider3.gameObject.SetActive(false); }
+		else if(smithBuildingLvl >= 20 && smithBuildingLvl < 25){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false); devider3.gameObject.SetActive(false); devider4.gameObject.SetActive(false);}
+		else if(smithBuildingLvl >= 25 && smithBuildingLvl < 30){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false); devider3.gameObject.SetActive(false); devider4.gameObject.SetActive(false); devider5.gameObject.SetActive(false);}
+		else if(smithBuildingLvl >= 30){devider1.gameObject.SetActive(false); devider2.gameObject.SetActive(false); devider3.gameObject.SetActive(false); devider4.gameObject.SetActive(false); devider5.gameObject.SetActive(false); devider6.gameObject.SetActive(false);}
 	}		
 
 	//methods
@@ -86,6 +87,7 @@ public class smithScript : MonoBehaviour {
 		
 		string getTimeResponse = getTime.text;
 		string[] valuesTime = getTimeResponse.Split(","[0]);
+		if (valuesTime.Length < 4) yield break;
 		twood = int.Parse (valuesTime [0]);
 		tiron = int.Parse (valuesTime [1]);
 		tmud = int.Parse (valuesTime [2]);
@@ -138,10 +140,10 @@ public class smithScript : MonoBehaviour {
 		farmValue = Mathf.Round((15*farmProductionFactor/60/60)*tfarm);
 		
 		storageValue = Mathf.Round(1000*storagelevelFactor);
-		if (wood2 + (woodValue-wood) > storageValue){ wood2 = storageValue; StartCoroutine(updateResource ("wood2", Convert.ToString (wood2)));StartCoroutine(resetTime ("woodTime"));}
-		else if (iron2 + (ironValue-iron) > storageValue){ iron2 = storageValue; StartCoroutine(updateResource ("iron2", Convert.ToString (iron2)));StartCoroutine(resetTime ("ironTime"));}
-		else if (mud2 + (mudValue-mud) > storageValue){ mud2 = storageValue; StartCoroutine(updateResource ("mud2", Convert.ToString (mud2)));StartCoroutine(resetTime ("mudTime"));}
-		else if (farm2 + (farmValue-farm) > 15f*farmProductionFactor){ farm2 = 15f*farmProductionFactor; StartCoroutine(updateResource ("farm2", Convert.ToString (farm2)));StartCoroutine(resetTime ("farmTime"));}
+		if (wood2 + (woodValue-wood) > storageValue){ wood2 = storageValue + wood; woodValue = 0; StartCoroutine(updateResource ("wood2", Convert.ToString (wood2)));StartCoroutine(resetTime ("woodTime"));}
+		if (iron2 + (ironValue-iron) > storageValue){ iron2 = storageValue + iron; ironValue = 0; StartCoroutine(updateResource ("iron2", Convert.ToString (iron2)));StartCoroutine(resetTime ("ironTime"));}
+		if (mud2 + (mudValue-mud) > storageValue){ mud2 = storageValue + mud; mudValue = 0; StartCoroutine(updateResource ("mud2", Convert.ToString (mud2)));StartCoroutine(resetTime ("mudTime"));}
+		if (farm2 + (farmValue-farm) > 15f*farmProductionFactor){ farm2 = 15f*farmProductionFactor + farm; farmValue = 0; StartCoroutine(updateResource ("farm2", Convert.ToString (farm2)));StartCoroutine(resetTime ("farmTime"));}
 
 	}
 	

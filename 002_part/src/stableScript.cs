@@ -94,6 +94,7 @@ public class stableScript : MonoBehaviour {
 		yield return getUrl;
 		string sentFormResponse = getUrl.text;
 		string[] values = sentFormResponse.Split(',');
+		if (values.Length < 20) yield break;
 		barracksBuildingLvl = float.Parse (values [8]);
 		storeBuildingLvl = float.Parse (values [10]);
 		woodBuildingLvl = float.Parse (values [1]);
@@ -123,6 +124,7 @@ public class stableScript : MonoBehaviour {
 
 		string sentFormResponseS = getUrlS.text;
 		string[] valuesS = sentFormResponseS.Split(',');
+		if (valuesS.Length < 6) yield break;
 		float sw_researched = float.Parse (valuesS [0]);
 		float ax_researched = float.Parse (valuesS [1]);
 		float ar_researched = float.Parse (valuesS [2]);
@@ -166,6 +168,7 @@ public class stableScript : MonoBehaviour {
 		yield return getTime;
 		string getTimeResponse = getTime.text;
 		string[] valuesTime = getTimeResponse.Split(',');
+		if (valuesTime.Length < 4) yield break;
 		twood = Int32.Parse (valuesTime [0]);
 		tiron = Int32.Parse (valuesTime [1]);
 		tmud = Int32.Parse (valuesTime [2]);
@@ -207,51 +210,58 @@ public class stableScript : MonoBehaviour {
 		farmValue = (float)Math.Round (15 * farmProductionFactor / 60 / 60 * tfarm);
 		storageValue = (float)Math.Round (1000 * storagelevelFactor);
 		if (wood2 + (woodValue - wood) > storageValue) {
-			wood2 = storageValue;
+			wood2 = storageValue + wood;
+			woodValue = 0;
 			StartCoroutine (updateResource ("wood2", Convert.ToString (wood2)));
 			StartCoroutine (resetTime("woodTime"));
-		} else if (iron2 + (ironValue - iron) > storageValue) {
-			iron2 = storageValue;
+		}
+		if (iron2 + (ironValue - iron) > storageValue) {
+			iron2 = storageValue + iron;
+			ironValue = 0;
 			StartCoroutine (updateResource ("iron2", Convert.ToString (iron2)));
 			StartCoroutine (resetTime("ironTime"));
-		} else if (mud2 + (mudValue - mud) > storageValue) {
-			mud2 = storageValue;
+		}
+		if (mud2 + (mudValue - mud) > storageValue) {
+			mud2 = storageValue + mud;
+			mudValue = 0;
 			StartCoroutine (updateResource ("mud2", Convert.ToString (mud2)));
 			StartCoroutine (resetTime("mudTime"));
-		} else if (farm2 + (farmValue - farm) > 15 * farmProductionFactor) {
-			farm2 = 15 * farmProductionFactor;
+		}
+		if (farm2 + (farmValue - farm) > 15 * farmProductionFactor) {
+			farm2 = 15 * farmProductionFactor + farm;
+			farmValue = 0;
 			StartCoroutine (updateResource ("farm2", Convert.ToString (farm2)));
 			StartCoroutine (resetTime("farmTime"));
 		}
 
 		//Measures how many troops you can maximum build
 		if (wood2 + (woodValue - wood) > float.Parse(woodText.text) && iron2 + (ironValue - iron) > float.Parse(ironText.text) && mud2 + (mudValue - mud) > float.Parse(mudText.text) && farm2 + (farmValue - farm) > float.Parse(farmText.text)) {
-			maxSPSoldiers.text = Convert.ToString(Math.Round((wood2 + (woodValue - wood))/int.Parse(woodText.text)).ToString("#,#"));
+			maxSPSoldiers.text = Convert.ToString(Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodText.text), (iron2 + (ironValue - iron))/int.Parse(ironText.text), (mud2 + (mudValue - mud))/int.Parse(mudText.text), (farm2 + (farmValue - farm))/int.Parse(farmText.text))).ToString("#,#"));
 		}
-		spearSlider.maxValue = (float)Math.Round ((wood2 + (woodValue - wood))/int.Parse(woodText.text));
+		spearSlider.maxValue = (float)Math.Round (Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodText.text), (iron2 + (ironValue - iron))/int.Parse(ironText.text), (mud2 + (mudValue - mud))/int.Parse(mudText.text), (farm2 + (farmValue - farm))/int.Parse(farmText.text)));
 		spearInput.text = Convert.ToString (Math.Round(spearSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodSWText.text) && iron2 + (ironValue - iron) > float.Parse(ironSWText.text) && mud2 + (mudValue - mud) > float.Parse(mudSWText.text) && farm2 + (farmValue - farm) > float.Parse(farmSWText.text)) {
-			maxSWSoldiers.text = Convert.ToString(Math.Round((wood2 + (woodValue - wood))/int.Parse(woodSWText.text)).ToString("#,#"));
+			maxSWSoldiers.text = Convert.ToString(Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodSWText.text), (iron2 + (ironValue - iron))/int.Parse(ironSWText.text), (mud2 + (mudValue - mud))/int.Parse(mudSWText.text), (farm2 + (farmValue - farm))/int.Parse(farmSWText.text))).ToString("#,#"));
 		}
-		swordSlider.maxValue = (float)Math.Round ((wood2 + (woodValue - wood))/int.Parse(woodSWText.text));
+		swordSlider.maxValue = (float)Math.Round (Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodSWText.text), (iron2 + (ironValue - iron))/int.Parse(ironSWText.text), (mud2 + (mudValue - mud))/int.Parse(mudSWText.text), (farm2 + (farmValue - farm))/int.Parse(farmSWText.text)));
 		swordInput.text = Convert.ToString (Math.Round(swordSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodAXText.text) && iron2 + (ironValue - iron) > float.Parse(ironAXText.text) && mud2 + (mudValue - mud) > float.Parse(mudAXText.text) && farm2 + (farmValue - farm) > float.Parse(farmAXText.text)) {
-			maxAXSoldiers.text = Convert.ToString(Math.Round((wood2 + (woodValue - wood))/int.Parse(woodAXText.text)).ToString("#,#"));
+			maxAXSoldiers.text = Convert.ToString(Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodAXText.text), (iron2 + (ironValue - iron))/int.Parse(ironAXText.text), (mud2 + (mudValue - mud))/int.Parse(mudAXText.text), (farm2 + (farmValue - farm))/int.Parse(farmAXText.text))).ToString("#,#"));
 		}
-		axeSlider.maxValue = (float)Math.Round ((wood2 + (woodValue - wood))/int.Parse(woodAXText.text));
+		axeSlider.maxValue = (float)Math.Round (Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodAXText.text), (iron2 + (ironValue - iron))/int.Parse(ironAXText.text), (mud2 + (mudValue - mud))/int.Parse(mudAXText.text), (farm2 + (farmValue - farm))/int.Parse(farmAXText.text)));
 		axeInput.text = Convert.ToString (Math.Round(axeSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodARText.text) && iron2 + (ironValue - iron) > float.Parse(ironARText.text) && mud2 + (mudValue - mud) > float.Parse(mudARText.text) && farm2 + (farmValue - farm) > float.Parse(farmARText.text)) {
-			maxARSoldiers.text = Convert.ToString(Math.Round((wood2 + (woodValue - wood))/int.Parse(woodARText.text)).ToString("#,#"));
+			maxARSoldiers.text = Convert.ToString(Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodARText.text), (iron2 + (ironValue - iron))/int.Parse(ironARText.text), (mud2 + (mudValue - mud))/int.Parse(mudARText.text), (farm2 + (farmValue - farm))/int.Parse(farmARText.text))).ToString("#,#"));
 		}
-		archerSlider.maxValue = (float)Math.Round ((wood2 + (woodValue - wood))/int.Parse(woodARText.text));
+		archerSlider.maxValue = (float)Math.Round (Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodARText.text), (iron2 + (ironValue - iron))/int.Parse(ironARText.text), (mud2 + (mudValue - mud))/int.Parse(mudARText.text), (farm2 + (farmValue - farm))/int.Parse(farmARText.text)));
 		archerInput.text = Convert.ToString (Math.Round(archerSlider.value));
 	}
 
 	public void upgradeSoldier(){
-		if ((wood2 + (woodValue - wood)) >= int.Parse(woodText.text) && (iron2 + (ironValue - iron)) >= int.Parse(ironText.text) && (mud2 + (mudValue - mud)) >= int.Parse(mudText.text) && (farm2 + (farmValue - farm)) >= int.Parse(farmText.text)) {
+		if ((wood2 + (woodValue - wood)) >= int.Parse (spearInput.text) * int.Parse(woodText.text) && (iron2 + (ironValue - iron)) >= int.Parse (spearInput.text) * int.Parse(ironText.text) && (mud2 + (mudValue - mud)) >= int.Parse (spearInput.text) * int.Parse(mudText.text) && (farm2 + (farmValue - farm)) >= int.Parse (spearInput.text) * int.Parse(farmText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (spearInput.text) * int.Parse (woodText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (spearInput.text) * int.Parse (ironText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (spearInput.text) * int.Parse (mudText.text))));
@@ -265,7 +275,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierSW(){
-		if ((wood2 + (woodValue - wood)) >= int.Parse(woodSWText.text) && (iron2 + (ironValue - iron)) >= int.Parse(ironSWText.text) && (mud2 + (mudValue - mud)) >= int.Parse(mudSWText.text) && (farm2 + (farmValue - farm)) >= int.Parse(farmSWText.text)) {
+		if ((wood2 + (woodValue - wood)) >= int.Parse (swordInput.text) * int.Parse(woodSWText.text) && (iron2 + (ironValue - iron)) >= int.Parse (swordInput.text) * int.Parse(ironSWText.text) && (mud2 + (mudValue - mud)) >= int.Parse (swordInput.text) * int.Parse(mudSWText.text) && (farm2 + (farmValue - farm)) >= int.Parse (swordInput.text) * int.Parse(farmSWText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (swordInput.text) * int.Parse (woodSWText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (swordInput.text) * int.Parse (ironSWText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (swordInput.text) * int.Parse (mudSWText.text))));
@@ -279,7 +289,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierAX(){
-		if ((wood2 + (woodValue - wood)) >= int.Parse(woodAXText.text) && (iron2 + (ironValue - iron)) >= int.Parse(ironAXText.text) && (mud2 + (mudValue - mud)) >= int.Parse(mudAXText.text) && (farm2 + (farmValue - farm)) >= int.Parse(farmAXText.text)) {
+		if ((wood2 + (woodValue - wood)) >= int.Parse (axeInput.text) * int.Parse(woodAXText.text) && (iron2 + (ironValue - iron)) >= int.Parse (axeInput.text) * int.Parse(ironAXText.text) && (mud2 + (mudValue - mud)) >= int.Parse (axeInput.text) * int.Parse(mudAXText.text) && (farm2 + (farmValue - farm)) >= int.Parse (axeInput.text) * int.Parse(farmAXText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (axeInput.text) * int.Parse (woodAXText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (axeInput.text) * int.Parse (ironAXText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (axeInput.text) * int.Parse (mudAXText.text))));
@@ -293,7 +303,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierAR(){
-		if ((wood2 + (woodValue - wood)) >= int.Parse(woodARText.text) && (iron2 + (ironValue - iron)) >= int.Parse(ironARText.text) && (mud2 + (mudValue - mud)) >= int.Parse(mudARText.text) && (farm2 + (farmValue - farm)) >= int.Parse(farmARText.text)) {
+		if ((wood2 + (woodValue - wood)) >= int.Parse (archerInput.text) * int.Parse(woodARText.text) && (iron2 + (ironValue - iron)) >= int.Parse (archerInput.text) * int.Parse(ironARText.text) && (mud2 + (mudValue - mud)) >= int.Parse (archerInput.text) * int.Parse(mudARText.text) && (farm2 + (farmValue - farm)) >= int.Parse (archerInput.text) * int.Parse(farmARText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (archerInput.text) * int.Parse (woodARText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (archerInput.text) * int.Parse (ironARText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (archerInput.text) * int.Parse (mudARText.text))));

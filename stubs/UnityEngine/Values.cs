@@ -54,6 +54,7 @@ namespace UnityEngine
     {
         public static float Round(float f) => (float)Math.Round(f);
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
+        public static float Min(params float[] values) => System.Linq.Enumerable.Min(values);
     }
 
     public static class Random
