@@ -39,8 +39,9 @@ public class UpgradeTests
         using var game = new Game();
         Village alice = game.SignUpAndLogIn("alice");
         game.Post("buildingsUpdate.php", "playerUsername=alice", "mainBuildingLvl=12", "farmBuildingLvl=10");
-        foreach (string stored in new[] { "iron2=1000", "mud2=1000", "farm2=50" })
-            game.Post("updateResource.php", "resourcename=" + stored.Split('=')[0], "resourceValue=" + stored.Split('=')[1]);
+        game.Post("updateResource.php", "resourcename=iron2", "resourceValue=1000");
+        game.Post("updateResource.php", "resourcename=mud2", "resourceValue=1000");
+        game.Post("updateResource.php", "resourcename=farm2", "resourceValue=50");
         alice.clocks[0] = DateTime.UtcNow.AddHours(-1);
         var page = Game.Run("Upgrade", "upgradeMainBuilding");
         Assert.Equal(12, alice.levels[0]);
