@@ -155,6 +155,7 @@ public class Upgrade : MonoBehaviour
 
 	//Method to upgrade the building
 	public void upgradeMainBuilding(){
+		if (mainBuildingLvl == 0) return; // the levels have not come from the server yet
 		if (wood2 + (woodValue - wood) > storageValue) {
 			wood2 = storageValue + wood;
 			woodValue = 0;

@@ -161,6 +161,7 @@ public class UpgradeBarracks : MonoBehaviour {
 	}
 	
 	public void upgradeMainBuilding () {
+		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
 	
 		if (wood2 + (woodValue - wood) > storageValue) {
 			wood2 = storageValue + wood;

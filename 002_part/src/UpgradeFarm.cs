@@ -159,6 +159,7 @@ public class UpgradeFarm : MonoBehaviour {
 	}
 	
 	public void upgradeMainBuilding () {
+		if (farmBuildingLvl == 0) return; // the levels have not come from the server yet
 	
 		if (wood2 + (woodValue - wood) > storageValue) {
 			wood2 = storageValue + wood;

@@ -163,6 +163,7 @@ public class UpgradeMarket : MonoBehaviour {
 	}
 	
 	public void upgradeMainBuilding () {
+		if (marketBuildingLvl == 0) return; // the levels have not come from the server yet
 	
 		if (wood2 + (woodValue - wood) > storageValue) {
 			wood2 = storageValue + wood;

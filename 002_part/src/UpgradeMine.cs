@@ -158,6 +158,7 @@ public class UpgradeMine : MonoBehaviour {
 	}
 
 	public void upgradeMainBuilding () {
+		if (ironBuildingLvl == 0) return; // the levels have not come from the server yet
 
 		if (wood2 + (woodValue - wood) > storageValue) {
 			wood2 = storageValue + wood;

@@ -156,6 +156,7 @@ public class UpgradeMud : MonoBehaviour {
 	}
 	
 	public void upgradeMainBuilding () {
+		if (mudBuildingLvl == 0) return; // the levels have not come from the server yet
 
 		if (wood2 + (woodValue - wood) > storageValue) {
 			wood2 = storageValue + wood;

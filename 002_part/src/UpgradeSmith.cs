@@ -156,6 +156,7 @@ public class UpgradeSmith : MonoBehaviour {
 	}
 	
 	public void upgradeMainBuilding () {
+		if (smithBuildingLvl == 0) return; // the levels have not come from the server yet
 
 		if (wood2 + (woodValue - wood) > storageValue) {
 			wood2 = storageValue + wood;

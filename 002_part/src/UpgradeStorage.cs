@@ -159,6 +159,7 @@ public class UpgradeStorage : MonoBehaviour
 
     public void upgradeMainBuilding()
     {
+        if (storeBuildingLvl == 0) return; // the levels have not come from the server yet
         if (wood2 + (woodValue - wood) > storageValue)
         {
             wood2 = storageValue + wood;

@@ -164,6 +164,7 @@ public class UpgradeWall : MonoBehaviour
 
     public void upgradeMainBuilding()
     {
+        if (wallBuildingLvl == 0) return; // the levels have not come from the server yet
         if (wood2 + (woodValue - wood) > storageValue)
         {
             wood2 = storageValue + wood;

@@ -153,6 +153,7 @@ public class UpgradeWorship : MonoBehaviour {
 	}
 	//////THIS IS THE MAIN BUTTON TO UPGRADE WORSHIP / STORE VALUES OF FORMER RESOURCES ALSO
 	public void upgradeMainBuilding(){
+		if (worshipBuildingLvl == 0) return; // the levels have not come from the server yet
 		if (wood2 + (woodValue - wood) > storageValue) {
 			wood2 = storageValue + wood;
 			woodValue = 0;
