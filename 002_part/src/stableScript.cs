@@ -261,6 +261,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldier(){
+		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
 		if ((wood2 + (woodValue - wood)) >= int.Parse (spearInput.text) * int.Parse(woodText.text) && (iron2 + (ironValue - iron)) >= int.Parse (spearInput.text) * int.Parse(ironText.text) && (mud2 + (mudValue - mud)) >= int.Parse (spearInput.text) * int.Parse(mudText.text) && (farm2 + (farmValue - farm)) >= int.Parse (spearInput.text) * int.Parse(farmText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (spearInput.text) * int.Parse (woodText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (spearInput.text) * int.Parse (ironText.text))));
@@ -275,6 +276,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierSW(){
+		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
 		if ((wood2 + (woodValue - wood)) >= int.Parse (swordInput.text) * int.Parse(woodSWText.text) && (iron2 + (ironValue - iron)) >= int.Parse (swordInput.text) * int.Parse(ironSWText.text) && (mud2 + (mudValue - mud)) >= int.Parse (swordInput.text) * int.Parse(mudSWText.text) && (farm2 + (farmValue - farm)) >= int.Parse (swordInput.text) * int.Parse(farmSWText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (swordInput.text) * int.Parse (woodSWText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (swordInput.text) * int.Parse (ironSWText.text))));
@@ -289,6 +291,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierAX(){
+		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
 		if ((wood2 + (woodValue - wood)) >= int.Parse (axeInput.text) * int.Parse(woodAXText.text) && (iron2 + (ironValue - iron)) >= int.Parse (axeInput.text) * int.Parse(ironAXText.text) && (mud2 + (mudValue - mud)) >= int.Parse (axeInput.text) * int.Parse(mudAXText.text) && (farm2 + (farmValue - farm)) >= int.Parse (axeInput.text) * int.Parse(farmAXText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (axeInput.text) * int.Parse (woodAXText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (axeInput.text) * int.Parse (ironAXText.text))));
@@ -303,6 +306,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierAR(){
+		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
 		if ((wood2 + (woodValue - wood)) >= int.Parse (archerInput.text) * int.Parse(woodARText.text) && (iron2 + (ironValue - iron)) >= int.Parse (archerInput.text) * int.Parse(ironARText.text) && (mud2 + (mudValue - mud)) >= int.Parse (archerInput.text) * int.Parse(mudARText.text) && (farm2 + (farmValue - farm)) >= int.Parse (archerInput.text) * int.Parse(farmARText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (archerInput.text) * int.Parse (woodARText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (archerInput.text) * int.Parse (ironARText.text))));
