@@ -32,9 +32,8 @@ namespace UnityEngine
         {
             get
             {
-                Task.WaitAny(task);
-                if (task.IsCompletedSuccessfully) return task.Result;
-                Console.Error.WriteLine(task.Exception.InnerException.Message);
+                if (error == null) return task.Result;
+                Console.Error.WriteLine(error);
                 return "";
             }
         }
