@@ -40,8 +40,8 @@ public class NavigationMenu : MonoBehaviour
     public virtual void Update()
     {
         //Attach text to bottom left corner of screen
-        var Vector2 = new Vector3(0.08f, 0.1f, 1.25f);
-        transform.position = cam.ViewportToWorldPoint(Vector2);
+        Vector3 menuPos = new Vector3(0.08f, 0.1f, 1.25f);
+        transform.position = cam.ViewportToWorldPoint(menuPos);
 
     }
 

@@ -35,9 +35,9 @@ public class Bar1 : MonoBehaviour
 
 		farmSlider.transform.position = cam.ViewportToWorldPoint(farmPos);
 
-		Vector3 buttonPosLeft = new Vector3(0.95f,0.1f, 1.25f);
+		Vector3 worldButtonPos = new Vector3(0.95f,0.1f, 1.25f);
 		
-		worldButton.transform.position = cam.ViewportToWorldPoint(buttonPosLeft);
+		worldButton.transform.position = cam.ViewportToWorldPoint(worldButtonPos);
 
 	}
 }

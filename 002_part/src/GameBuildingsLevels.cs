@@ -559,8 +559,8 @@ public class GameBuildingsLevels : MonoBehaviour {
 		newResourceValue.AddField("resourcename", resourcename); 
 		newResourceValue.AddField("resourceValue", resourceValue); 
 		
-		WWW updateWood = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
-		yield return updateWood;
+		WWW updateResourceUrl = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
+		yield return updateResourceUrl;
 	}
 
 	IEnumerator resetTime (string column) 
@@ -568,8 +568,8 @@ public class GameBuildingsLevels : MonoBehaviour {
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("reset", column); 
 		
-		WWW resetWood = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
-		yield return resetWood;
+		WWW resetTimeUrl = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
+		yield return resetTimeUrl;
 	}
 	void Update () {	
 		

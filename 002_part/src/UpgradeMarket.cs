@@ -117,8 +117,8 @@ public class UpgradeMarket : MonoBehaviour {
 	IEnumerator resetTime (string column) {
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("reset",column);
-		WWW resetWood = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
-	    yield return resetWood;
+		WWW resetTimeUrl = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
+	    yield return resetTimeUrl;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -136,8 +136,8 @@ public class UpgradeMarket : MonoBehaviour {
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", (string) "");
 	
-		WWW updateWood = new WWW ("https://game-server.example/cot/updateResource.php", newResourceValue);
-		yield return updateWood;
+		WWW updateResourceUrl = new WWW ("https://game-server.example/cot/updateResource.php", newResourceValue);
+		yield return updateResourceUrl;
 	}
 	
 	IEnumerator updateBuilding () {

@@ -116,8 +116,8 @@ public class UpgradeMud : MonoBehaviour {
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("reset", column);
 
-		WWW resetWood = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
-		yield return resetWood;
+		WWW resetTimeUrl = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
+		yield return resetTimeUrl;
 	}
 	
 	void Update() {
@@ -136,8 +136,8 @@ public class UpgradeMud : MonoBehaviour {
 		newResourceValue.AddField("resourceValue", resourceValue);
 		newResourceValue.AddField("addNegativeValue", string.Empty);
 		
-		WWW updateWood = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
-		yield return updateWood;
+		WWW updateResourceUrl = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
+		yield return updateResourceUrl;
 	}
 	
 	IEnumerator updateBuilding() {

@@ -121,8 +121,8 @@ public class UpgradeStable : MonoBehaviour
     {
         WWWForm resetTimeForm = new WWWForm();
         resetTimeForm.AddField("reset", column);
-        WWW resetWood = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
-        yield return resetWood;
+        WWW resetTimeUrl = new WWW("https://game-server.example/cot/resetTime.php", resetTimeForm);
+        yield return resetTimeUrl;
     }
 
     void Update()
@@ -142,8 +142,8 @@ public class UpgradeStable : MonoBehaviour
         newResourceValue.AddField("resourcename", resourcename);
         newResourceValue.AddField("resourceValue", resourceValue);
         newResourceValue.AddField("addNegativeValue", string.Empty);
-        WWW updateWood = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
-        yield return updateWood;
+        WWW updateResourceUrl = new WWW("https://game-server.example/cot/updateResource.php", newResourceValue);
+        yield return updateResourceUrl;
     }
 
     IEnumerator updateBuilding()

@@ -77,11 +77,11 @@ public class attackScript : MonoBehaviour {
 	{
 		string playerid = Convert.ToString(PlayerPrefs.GetInt("playerID"));
 		
-		WWWForm resetTimeForm = new WWWForm();
-		resetTimeForm.AddField("playerid", playerid); 
+		WWWForm winForm = new WWWForm();
+		winForm.AddField("playerid", playerid); 
 		
-		WWW resetWood = new WWW("https://game-server.example/cot/win.php", resetTimeForm);
-		yield return resetWood;
+		WWW winUrl = new WWW("https://game-server.example/cot/win.php", winForm);
+		yield return winUrl;
 	}
 
 	IEnumerator defeat () 
@@ -93,8 +93,8 @@ public class attackScript : MonoBehaviour {
 		defeatForm.AddField("playerUsername", playerUsername); 
 		defeatForm.AddField("password", password);
 
-		WWW defeatFormWood = new WWW("https://game-server.example/cot/defeat.php", defeatForm);
-		yield return defeatFormWood;
+		WWW defeatUrl = new WWW("https://game-server.example/cot/defeat.php", defeatForm);
+		yield return defeatUrl;
 	}
 
 	IEnumerator calculateDefendPower()

@@ -208,8 +208,8 @@ IEnumerator resetTime(string column)
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField ("reset", column);
 
-		WWW resetWood = new WWW ("https://game-server.example/cot/resetTime.php", resetTimeForm);
-		yield return resetWood;
+		WWW resetTimeUrl = new WWW ("https://game-server.example/cot/resetTime.php", resetTimeForm);
+		yield return resetTimeUrl;
 	}
 
 IEnumerator updateResource(string resourcename, string resourceValue)
@@ -219,19 +219,19 @@ IEnumerator updateResource(string resourcename, string resourceValue)
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", string.Empty);
 
-		WWW updateWood = new WWW ("https://game-server.example/cot/updateResource.php", newResourceValue);
-		yield return updateWood;
+		WWW updateResourceUrl = new WWW ("https://game-server.example/cot/updateResource.php", newResourceValue);
+		yield return updateResourceUrl;
 	}
 
 IEnumerator updateSoldier(string soldiername, string soldierValue)
 	{
-		WWWForm newResourceValue = new WWWForm ();
-		newResourceValue.AddField ("soldiername", soldiername);
-		newResourceValue.AddField ("soldierValue", soldierValue);
-		newResourceValue.AddField ("addNegativeValue", string.Empty);
+		WWWForm newSoldierValue = new WWWForm ();
+		newSoldierValue.AddField ("soldiername", soldiername);
+		newSoldierValue.AddField ("soldierValue", soldierValue);
+		newSoldierValue.AddField ("addNegativeValue", string.Empty);
 
-		WWW updateWood = new WWW ("https://game-server.example/cot/updateSoldiers.php", newResourceValue);
-		yield return updateWood;
+		WWW updateSoldierUrl = new WWW ("https://game-server.example/cot/updateSoldiers.php", newSoldierValue);
+		yield return updateSoldierUrl;
 	}
 
 void Update ()

@@ -19,9 +19,9 @@ public class signUp : MonoBehaviour {
 		sentForm.AddField("password", System.Convert.ToString(password.text));
 		
 		
-		WWW soldiersGetNo = new WWW("https://game.example/cot/signUp.php",sentForm);
-		yield return soldiersGetNo;
-		string response = soldiersGetNo.text;
+		WWW signUpUrl = new WWW("https://game.example/cot/signUp.php",sentForm);
+		yield return signUpUrl;
+		string response = signUpUrl.text;
 		
 		if (response == "Sucess") {
 			SceneManager.LoadScene("1.main"); 

@@ -98,9 +98,9 @@ public class smithScript : MonoBehaviour {
 		WWWForm resetTimeForm = new WWWForm ();
 		
 		resetTimeForm.AddField ("reset", column);
-		WWW resetWood = new WWW ("https://evsatia.com/cot/resetTime.php", resetTimeForm);
+		WWW resetTimeUrl = new WWW ("https://evsatia.com/cot/resetTime.php", resetTimeForm);
 		
-		yield return resetWood;
+		yield return resetTimeUrl;
 	}
 	
 	IEnumerator updateResource(string resourcename, string resourceValue){
@@ -110,21 +110,21 @@ public class smithScript : MonoBehaviour {
 		newResourceValue.AddField ("resourcename", resourcename);
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", "");
-		WWW updateWood = new WWW("https://evsatia.com/cot/updateResource.php", newResourceValue);
+		WWW updateResourceUrl = new WWW("https://evsatia.com/cot/updateResource.php", newResourceValue);
 		
-		yield return updateWood;
+		yield return updateResourceUrl;
 	}
 	
 	IEnumerator updateSoldier(string soldiername, string soldierValue){
 		
-		WWWForm newResourceValue = new WWWForm ();
+		WWWForm newSoldierValue = new WWWForm ();
 		
-		newResourceValue.AddField ("soldiername", soldiername);
-		newResourceValue.AddField ("soldierValue", soldierValue);
-		newResourceValue.AddField ("addNegativeValue", "");
-		WWW updateWood = new WWW("https://evsatia.com/cot/updateSoldiers.php", newResourceValue);
+		newSoldierValue.AddField ("soldiername", soldiername);
+		newSoldierValue.AddField ("soldierValue", soldierValue);
+		newSoldierValue.AddField ("addNegativeValue", "");
+		WWW updateSoldierUrl = new WWW("https://evsatia.com/cot/updateSoldiers.php", newSoldierValue);
 		
-		yield return updateWood;
+		yield return updateSoldierUrl;
 	}
 	
 	// Update is called once per frame

@@ -13,7 +13,7 @@ public class stableScript : MonoBehaviour {
 	float mineBuildingLvl;
 	float storeBuildingLvl;
 	float farmBuildingLvl;
-	float barracksBuildingLvl;
+	float stableBuildingLvl;
 
 	float woodValue;
 	float storageValue;
@@ -84,7 +84,7 @@ public class stableScript : MonoBehaviour {
 
 	IEnumerator Start()
 	{
-		//This part gets the barracks building level
+		//This part gets the stable building level
 		string playerUsername = PlayerPrefs.GetString("username");
 		string password = PlayerPrefs.GetString("password");
 		WWWForm sentForm = new WWWForm();
@@ -95,7 +95,7 @@ public class stableScript : MonoBehaviour {
 		string sentFormResponse = getUrl.text;
 		string[] values = sentFormResponse.Split(',');
 		if (values.Length < 20) yield break;
-		barracksBuildingLvl = float.Parse (values [8]);
+		stableBuildingLvl = float.Parse (values [8]);
 		storeBuildingLvl = float.Parse (values [10]);
 		woodBuildingLvl = float.Parse (values [1]);
 		mudBuildingLvl = float.Parse (values [3]);
@@ -118,7 +118,7 @@ public class stableScript : MonoBehaviour {
 		mudProductionFactor = (float)Math.Pow (1.16, mudBuildingLvl - 1);
 		farmProductionFactor = (float)Math.Pow (1.2, farmBuildingLvl - 1);
 
-		//Opens soldier types depending on the barracks lvl
+		//Opens soldier types depending on the stable lvl
 		WWW getUrlS = new WWW("https://game.example/cot/soldiersGet.php", sentForm);
 		yield return getUrlS;
 
@@ -132,14 +132,14 @@ public class stableScript : MonoBehaviour {
 		float mc_researched = float.Parse (valuesS [4]);
 		float hc_researched = float.Parse (valuesS [5]);
 
-		if (barracksBuildingLvl > 0 && barracksBuildingLvl < 6) {
+		if (stableBuildingLvl > 0 && stableBuildingLvl < 6) {
 			devider1.gameObject.SetActive (false);
-		} else if (barracksBuildingLvl > 5 && barracksBuildingLvl < 11) {
+		} else if (stableBuildingLvl > 5 && stableBuildingLvl < 11) {
 			devider1.gameObject.SetActive (false);
 			if (lc_researched == 1) {
 				devider2.gameObject.SetActive (false);
 			}
-		} else if (barracksBuildingLvl > 10 && barracksBuildingLvl < 21) {
+		} else if (stableBuildingLvl > 10 && stableBuildingLvl < 21) {
 			devider1.gameObject.SetActive (false);
 			if (lc_researched == 1) {
 				devider2.gameObject.SetActive (false);
@@ -147,7 +147,7 @@ public class stableScript : MonoBehaviour {
 			if (hc_researched == 1) {
 				devider3.gameObject.SetActive (false);
 			}
-		} else if (barracksBuildingLvl > 20 && barracksBuildingLvl < 31) {
+		} else if (stableBuildingLvl > 20 && stableBuildingLvl < 31) {
 			devider1.gameObject.SetActive (false);
 			if (lc_researched == 1) {
 				devider2.gameObject.SetActive (false);
@@ -179,8 +179,8 @@ public class stableScript : MonoBehaviour {
 	{
 		WWWForm resetTimeForm = new WWWForm();
 		resetTimeForm.AddField("reset", column);
-		WWW resetWood = new WWW("https://game.example/cot/resetTime.php", resetTimeForm);
-		yield return resetWood;
+		WWW resetTimeUrl = new WWW("https://game.example/cot/resetTime.php", resetTimeForm);
+		yield return resetTimeUrl;
 	}
 
 	IEnumerator updateResource(string resourcename, string resourceValue){
@@ -188,17 +188,17 @@ public class stableScript : MonoBehaviour {
 		newResourceValue.AddField ("resourcename", resourcename);
 		newResourceValue.AddField ("resourceValue", resourceValue);
 		newResourceValue.AddField ("addNegativeValue", string.Empty);
-		WWW updateWood = new WWW ("https://game.example/cot/updateResource.php", newResourceValue);
-		yield return updateWood;
+		WWW updateResourceUrl = new WWW ("https://game.example/cot/updateResource.php", newResourceValue);
+		yield return updateResourceUrl;
 	}
 
 	IEnumerator updateSoldier(string soldiername, string soldierValue){
-		WWWForm newResourceValue = new WWWForm ();
-		newResourceValue.AddField ("soldiername", soldiername);
-		newResourceValue.AddField ("soldierValue", soldierValue);
-		newResourceValue.AddField ("addNegativeValue", string.Empty);
-		WWW updateWood = new WWW ("https://game.example/cot/updateSoldiers.php", newResourceValue);
-		yield return updateWood;
+		WWWForm newSoldierValue = new WWWForm ();
+		newSoldierValue.AddField ("soldiername", soldiername);
+		newSoldierValue.AddField ("soldierValue", soldierValue);
+		newSoldierValue.AddField ("addNegativeValue", string.Empty);
+		WWW updateSoldierUrl = new WWW ("https://game.example/cot/updateSoldiers.php", newSoldierValue);
+		yield return updateSoldierUrl;
 	}
 
 	void Update(){
@@ -261,7 +261,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldier(){
-		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
+		if (stableBuildingLvl == 0) return; // the levels have not come from the server yet
 		if ((wood2 + (woodValue - wood)) >= int.Parse (spearInput.text) * int.Parse(woodText.text) && (iron2 + (ironValue - iron)) >= int.Parse (spearInput.text) * int.Parse(ironText.text) && (mud2 + (mudValue - mud)) >= int.Parse (spearInput.text) * int.Parse(mudText.text) && (farm2 + (farmValue - farm)) >= int.Parse (spearInput.text) * int.Parse(farmText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (spearInput.text) * int.Parse (woodText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (spearInput.text) * int.Parse (ironText.text))));
@@ -276,7 +276,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierSW(){
-		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
+		if (stableBuildingLvl == 0) return; // the levels have not come from the server yet
 		if ((wood2 + (woodValue - wood)) >= int.Parse (swordInput.text) * int.Parse(woodSWText.text) && (iron2 + (ironValue - iron)) >= int.Parse (swordInput.text) * int.Parse(ironSWText.text) && (mud2 + (mudValue - mud)) >= int.Parse (swordInput.text) * int.Parse(mudSWText.text) && (farm2 + (farmValue - farm)) >= int.Parse (swordInput.text) * int.Parse(farmSWText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (swordInput.text) * int.Parse (woodSWText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (swordInput.text) * int.Parse (ironSWText.text))));
@@ -291,7 +291,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierAX(){
-		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
+		if (stableBuildingLvl == 0) return; // the levels have not come from the server yet
 		if ((wood2 + (woodValue - wood)) >= int.Parse (axeInput.text) * int.Parse(woodAXText.text) && (iron2 + (ironValue - iron)) >= int.Parse (axeInput.text) * int.Parse(ironAXText.text) && (mud2 + (mudValue - mud)) >= int.Parse (axeInput.text) * int.Parse(mudAXText.text) && (farm2 + (farmValue - farm)) >= int.Parse (axeInput.text) * int.Parse(farmAXText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (axeInput.text) * int.Parse (woodAXText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (axeInput.text) * int.Parse (ironAXText.text))));
@@ -306,7 +306,7 @@ public class stableScript : MonoBehaviour {
 	}
 
 	public void upgradeSoldierAR(){
-		if (barracksBuildingLvl == 0) return; // the levels have not come from the server yet
+		if (stableBuildingLvl == 0) return; // the levels have not come from the server yet
 		if ((wood2 + (woodValue - wood)) >= int.Parse (archerInput.text) * int.Parse(woodARText.text) && (iron2 + (ironValue - iron)) >= int.Parse (archerInput.text) * int.Parse(ironARText.text) && (mud2 + (mudValue - mud)) >= int.Parse (archerInput.text) * int.Parse(mudARText.text) && (farm2 + (farmValue - farm)) >= int.Parse (archerInput.text) * int.Parse(farmARText.text)) {
 			StartCoroutine (updateResource ("wood", Convert.ToString (wood + int.Parse (archerInput.text) * int.Parse (woodARText.text))));
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (archerInput.text) * int.Parse (ironARText.text))));
