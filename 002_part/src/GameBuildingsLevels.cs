@@ -173,7 +173,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		
 		string sentFormResponse = getUrl.text;
 		
-		string[] values = sentFormResponse.Split(","[0]);
+		string[] values = sentFormResponse.Split(',');
 		if (values.Length < 20) yield break;
 		mainBuildingLvl = float.Parse(values[0]);
 		
@@ -544,7 +544,7 @@ public class GameBuildingsLevels : MonoBehaviour {
 		yield return getTime;
 		
 		string getTimeResponse = getTime.text;
-		string[] valuesTime = getTimeResponse.Split(","[0]);
+		string[] valuesTime = getTimeResponse.Split(',');
 		if (valuesTime.Length < 4) yield break;
 		
 		twood = int.Parse(valuesTime[0]);

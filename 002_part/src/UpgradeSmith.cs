@@ -60,7 +60,7 @@ public class UpgradeSmith : MonoBehaviour {
 		WWW getUrl = new WWW("https://game-server.example/cot/buildingsGet.php", sentForm);
 		yield return getUrl;
 		string sentFormResponse = getUrl.text;
-		string[] values = sentFormResponse.Split(","[0]);
+		string[] values = sentFormResponse.Split(',');
 		if (values.Length < 20) yield break;
 
 		mainBuildingLvl = float.Parse(values[0]);
@@ -102,7 +102,7 @@ public class UpgradeSmith : MonoBehaviour {
 		yield return getTime;
 		string getTimeResponse = getTime.text;
 		
-		string[] valuesTime = getTimeResponse.Split(","[0]);
+		string[] valuesTime = getTimeResponse.Split(',');
 		if (valuesTime.Length < 4) yield break;
 		
 		twood = int.Parse(valuesTime[0]);

@@ -42,7 +42,7 @@ public class attackScript : MonoBehaviour {
 		
 		string sentFormResponseS = soldiersGetNo.text;
 		
-		string[] values = sentFormResponseS.Split(","[0]);
+		string[] values = sentFormResponseS.Split(',');
 		if (values.Length < 8) yield break;
 		
 		spear = float.Parse(values[0]);
@@ -109,7 +109,7 @@ public class attackScript : MonoBehaviour {
 		
 		string sentFormResponseDef = soldiersGetNoDef.text;
 		
-		string[] values = sentFormResponseDef.Split(","[0]);
+		string[] values = sentFormResponseDef.Split(',');
 		if (values.Length < 8) yield break;
 		
 		float spearDef = float.Parse(values[0]);

@@ -102,7 +102,7 @@ IEnumerator Start()
 		string sentFormResponse = getUrl.text;
 
 		//split the lvls in array
-		string[] values = sentFormResponse.Split (","[0]);
+		string[] values = sentFormResponse.Split (',');
 		if (values.Length < 20) yield break;
 
 		//convert the array in integer so we can compare it
@@ -139,7 +139,7 @@ IEnumerator Start()
 		string sentFormResponseS = getUrlS.text;
 
 		//split the lvls in array
-		string[] valuesS = sentFormResponseS.Split (","[0]);
+		string[] valuesS = sentFormResponseS.Split (',');
 		if (valuesS.Length < 6) yield break;
 
 		//convert the array in integer so we can compare it
@@ -193,7 +193,7 @@ IEnumerator getTime()
 		yield return getTime;
 
 		string getTimeResponse = getTime.text;
-		string[] valuesTime = getTimeResponse.Split (","[0]);
+		string[] valuesTime = getTimeResponse.Split (',');
 		if (valuesTime.Length < 4) yield break;
 
 		twood = int.Parse (valuesTime [0]);

@@ -45,7 +45,7 @@ public class smithScript : MonoBehaviour {
 		yield return getUrl;
 		
 		string sentFormResponse = getUrl.text;
-		string[] values = sentFormResponse.Split(","[0]);
+		string[] values = sentFormResponse.Split(',');
 		if (values.Length < 20) yield break;
 		smithBuildingLvl = float.Parse (values [5]);
 		storeBuildingLvl = float.Parse (values [10]);
@@ -86,7 +86,7 @@ public class smithScript : MonoBehaviour {
 		yield return getTime;
 		
 		string getTimeResponse = getTime.text;
-		string[] valuesTime = getTimeResponse.Split(","[0]);
+		string[] valuesTime = getTimeResponse.Split(',');
 		if (valuesTime.Length < 4) yield break;
 		twood = int.Parse (valuesTime [0]);
 		tiron = int.Parse (valuesTime [1]);

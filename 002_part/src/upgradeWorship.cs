@@ -62,7 +62,7 @@ public class UpgradeWorship : MonoBehaviour {
 		yield return getUrl;
 
 		string sentFormResponse = getUrl.text;
-		string[] values = sentFormResponse.Split (","[0]);
+		string[] values = sentFormResponse.Split (',');
 		if (values.Length < 20) yield break;
 		mainBuildingLvl = float.Parse(values[0]);
 		storeBuildingLvl = float.Parse(values[10]);
@@ -106,7 +106,7 @@ public class UpgradeWorship : MonoBehaviour {
 		yield return getTime;
 
 		string getTimeResponse = getTime.text;
-		string[] valuesTime = getTimeResponse.Split (","[0]);
+		string[] valuesTime = getTimeResponse.Split (',');
 		if (valuesTime.Length < 4) yield break;
 		twood = int.Parse(valuesTime[0]);
 		tiron = int.Parse(valuesTime[1]);
