@@ -21,15 +21,12 @@ public class panelZoom22 : MonoBehaviour
 	{
 		
 		//Set Scrollview RectTransform
-		scrollView = GetComponent("RectTransform") as RectTransform;
+		scrollView = GetComponent<RectTransform>();
 
 		//Scaling the scroll view to zoom in on zoom out
 		float w = cam.orthographicSize * 7.8f;
-		Vector2 newSizeDelta = scrollView.sizeDelta;
-		scrollView.sizeDelta = newSizeDelta = new Vector2(w, newSizeDelta.y);
 		float h = cam.orthographicSize * 4.5f;
-		Vector2 anotherNewSizeDelta = scrollView.sizeDelta;
-		scrollView.sizeDelta = anotherNewSizeDelta = new Vector2(anotherNewSizeDelta.x, h);
+		scrollView.sizeDelta = new Vector2(w, h);
 
 		//Scale the buttons when the camera size changes
 		camSize = cam.orthographicSize / 400;

@@ -69,8 +69,6 @@ public class attackScript : MonoBehaviour {
 		totalPower = (spear*10) + (sword*25) + (axe*40) + (archer*50);
 		totalPowerCav = (scout*10) + (lightCav*25) + (heavyCav*40) + (mountCav*50);
 		StartCoroutine("calculateDefendPower");
-
-		PlayerPrefs.GetInt("playerID");
 	}
 
 	IEnumerator win () 

@@ -36,14 +36,14 @@ namespace UnityEngine
             return component;
         }
 
-        public Component GetComponent(string type) => components.Find(c => c.GetType().Name == type);
+        public T GetComponent<T>() where T : Component => (T)components.Find(c => c is T);
     }
 
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
