@@ -95,10 +95,10 @@ public class Upgrade : MonoBehaviour
 		levelFactor115 = (float)Math.Pow (1.3, mainBuildingLvl);
 
 		//Display the resource price according to the level factor
-		ironText.text = Convert.ToString(Math.Round(30 * levelFactor125).ToString("#,#"));
-		mudText.text = Convert.ToString (Math.Round(40 * levelFactor128).ToString("#,#"));
-		woodText.text = Convert.ToString(Math.Round(50 * levelFactor125).ToString("#,#"));
-		farmText.text = Convert.ToString (Math.Round(1 * levelFactor115).ToString("#,#"));
+		ironText.text = Math.Round(30 * levelFactor125).ToString("#,#");
+		mudText.text = Math.Round(40 * levelFactor128).ToString("#,#");
+		woodText.text = Math.Round(50 * levelFactor125).ToString("#,#");
+		farmText.text = Math.Round(1 * levelFactor115).ToString("#,#");
 	}
 
 	IEnumerator getTime()

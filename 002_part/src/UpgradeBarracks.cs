@@ -90,10 +90,10 @@ public class UpgradeBarracks : MonoBehaviour {
 		levelFactor128 = (float) Math.Pow(1.28,barracksBuildingLvl);
 		levelFactor115 = (float) Math.Pow(1.15,barracksBuildingLvl);
 		
-		ironText.text = Convert.ToString((Math.Round(90*levelFactor125)).ToString("#,#"));
-		mudText.text = Convert.ToString((Math.Round(170*levelFactor128)).ToString("#,#"));
-		woodText.text = Convert.ToString((Math.Round(200*levelFactor125)).ToString("#,#"));
-		farmText.text = Convert.ToString((Math.Round(1*levelFactor115)).ToString("#,#"));
+		ironText.text = (Math.Round(90*levelFactor125)).ToString("#,#");
+		mudText.text = (Math.Round(170*levelFactor128)).ToString("#,#");
+		woodText.text = (Math.Round(200*levelFactor125)).ToString("#,#");
+		farmText.text = (Math.Round(1*levelFactor115)).ToString("#,#");
 	
 	}
 

@@ -88,10 +88,10 @@ public class UpgradeFarm : MonoBehaviour {
 		levelFactor125 = (float) Math.Pow(1.26,farmBuildingLvl);
 		levelFactor128 = (float) Math.Pow(1.28,farmBuildingLvl);
 		
-		ironText.text = Convert.ToString((Math.Round(30*levelFactor125)).ToString("#,#"));
-		mudText.text = Convert.ToString((Math.Round(40*levelFactor128)).ToString("#,#"));
-		woodText.text = Convert.ToString((Math.Round(45*levelFactor125)).ToString("#,#"));
-		maxFarmText.text = "Workers: " +Convert.ToString((Math.Round(15*farmProductionFactor)).ToString("#,#"));
+		ironText.text = (Math.Round(30*levelFactor125)).ToString("#,#");
+		mudText.text = (Math.Round(40*levelFactor128)).ToString("#,#");
+		woodText.text = (Math.Round(45*levelFactor125)).ToString("#,#");
+		maxFarmText.text = "Workers: " +(Math.Round(15*farmProductionFactor)).ToString("#,#");
 	
 	}
 	

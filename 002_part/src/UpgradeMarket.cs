@@ -91,11 +91,11 @@ public class UpgradeMarket : MonoBehaviour {
 		levelFactor128 = (float) Math.Pow(1.28,marketBuildingLvl);
 		levelFactor115 = (float) Math.Pow(1.15,marketBuildingLvl);
 		
-		ironText.text = Convert.ToString((Math.Round(100*levelFactor125)).ToString("#,#"));
-		mudText.text = Convert.ToString((Math.Round(100*levelFactor128)).ToString("#,#"));
-		woodText.text = Convert.ToString((Math.Round(100*levelFactor125)).ToString("#,#"));
-		farmText.text = Convert.ToString((Math.Round(1*levelFactor115)).ToString("#,#"));
-		maxMerchantText.text = "Merchants: " + Convert.ToString((Math.Round(marketBuildingLvl*1.12)).ToString("#,#"));
+		ironText.text = (Math.Round(100*levelFactor125)).ToString("#,#");
+		mudText.text = (Math.Round(100*levelFactor128)).ToString("#,#");
+		woodText.text = (Math.Round(100*levelFactor125)).ToString("#,#");
+		farmText.text = (Math.Round(1*levelFactor115)).ToString("#,#");
+		maxMerchantText.text = "Merchants: " + (Math.Round(marketBuildingLvl*1.12)).ToString("#,#");
 	
 	}
 	

@@ -91,11 +91,11 @@ public class UpgradeMine : MonoBehaviour {
 		levelFactor125 = (float)System.Math.Pow(1.25, ironBuildingLvl);
 		levelFactor128 = (float)System.Math.Pow(1.28, ironBuildingLvl);
 		levelFactor115 = (float)System.Math.Pow(1.20, ironBuildingLvl);
-		ironText.text = System.Convert.ToString (System.Math.Round(70 * levelFactor125).ToString("#,#"));
-		mudText.text = System.Convert.ToString (System.Math.Round(60 * levelFactor128).ToString("#,#"));
-		woodText.text = System.Convert.ToString (System.Math.Round(70 * levelFactor125).ToString("#,#"));
-		farmText.text = System.Convert.ToString (System.Math.Round(1 * levelFactor115).ToString("#,#"));
-		productionText.text = "Production: " + System.Convert.ToString (System.Math.Round(30 * ironProductionFactor).ToString("#,#")) + " per hour";
+		ironText.text = System.Math.Round(70 * levelFactor125).ToString("#,#");
+		mudText.text = System.Math.Round(60 * levelFactor128).ToString("#,#");
+		woodText.text = System.Math.Round(70 * levelFactor125).ToString("#,#");
+		farmText.text = System.Math.Round(1 * levelFactor115).ToString("#,#");
+		productionText.text = "Production: " + System.Math.Round(30 * ironProductionFactor).ToString("#,#") + " per hour";
 	}
 
 	IEnumerator getTime() {

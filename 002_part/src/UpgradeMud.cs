@@ -89,11 +89,11 @@ public class UpgradeMud : MonoBehaviour {
 		levelFactor125 = (float)System.Math.Pow(1.25, mudBuildingLvl);
 		levelFactor128 = (float)System.Math.Pow(1.28, mudBuildingLvl);
 		levelFactor115 = (float)System.Math.Pow(1.15, mudBuildingLvl);
-		ironText.text = System.Convert.ToString (System.Math.Round(40 * levelFactor125).ToString("#,#"));
-		mudText.text = System.Convert.ToString (System.Math.Round(50 * levelFactor128).ToString("#,#"));
-		woodText.text = System.Convert.ToString (System.Math.Round(60 * levelFactor125).ToString("#,#"));
-		farmText.text = System.Convert.ToString (System.Math.Round(1 * levelFactor115).ToString("#,#"));
-		ProductionText.text = "Production: " + System.Convert.ToString (System.Math.Round(30 * mudProductionFactor).ToString("#,#")) + " per hour";
+		ironText.text = System.Math.Round(40 * levelFactor125).ToString("#,#");
+		mudText.text = System.Math.Round(50 * levelFactor128).ToString("#,#");
+		woodText.text = System.Math.Round(60 * levelFactor125).ToString("#,#");
+		farmText.text = System.Math.Round(1 * levelFactor115).ToString("#,#");
+		ProductionText.text = "Production: " + System.Math.Round(30 * mudProductionFactor).ToString("#,#") + " per hour";
 	}
 	
 	IEnumerator getTime() {

@@ -90,10 +90,10 @@ public class UpgradeSmith : MonoBehaviour {
 		levelFactor125 = (float)System.Math.Pow(1.25, smithBuildingLvl);
 		levelFactor128 = (float)System.Math.Pow(1.28, smithBuildingLvl);
 		levelFactor115 = (float)System.Math.Pow(1.25, smithBuildingLvl);
-		ironText.text = System.Convert.ToString (System.Math.Round(240 * levelFactor125).ToString("#,#"));
-		mudText.text = System.Convert.ToString (System.Math.Round(180 * levelFactor128).ToString("#,#"));
-		woodText.text = System.Convert.ToString (System.Math.Round(220 * levelFactor125).ToString("#,#"));
-		farmText.text = System.Convert.ToString (System.Math.Round(1 * levelFactor115).ToString("#,#"));
+		ironText.text = System.Math.Round(240 * levelFactor125).ToString("#,#");
+		mudText.text = System.Math.Round(180 * levelFactor128).ToString("#,#");
+		woodText.text = System.Math.Round(220 * levelFactor125).ToString("#,#");
+		farmText.text = System.Math.Round(1 * levelFactor115).ToString("#,#");
 	}
 
 	IEnumerator getTime() {

@@ -94,10 +94,10 @@ public class UpgradeStable : MonoBehaviour
         levelFactor128 = (float)System.Math.Pow(1.28, stableBuildingLvl);
         levelFactor115 = (float)System.Math.Pow(1.15, stableBuildingLvl);
 
-        ironText.text = System.Convert.ToString(System.Math.Round(260 * levelFactor125).ToString("#,#"));
-        mudText.text = System.Convert.ToString(System.Math.Round(240 * levelFactor128).ToString("#,#"));
-        woodText.text = System.Convert.ToString(System.Math.Round(270 * levelFactor125).ToString("#,#"));
-        farmText.text = System.Convert.ToString(System.Math.Round(1 * levelFactor115).ToString("#,#"));
+        ironText.text = System.Math.Round(260 * levelFactor125).ToString("#,#");
+        mudText.text = System.Math.Round(240 * levelFactor128).ToString("#,#");
+        woodText.text = System.Math.Round(270 * levelFactor125).ToString("#,#");
+        farmText.text = System.Math.Round(1 * levelFactor115).ToString("#,#");
 
     }
 

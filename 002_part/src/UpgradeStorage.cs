@@ -88,12 +88,12 @@ public class UpgradeStorage : MonoBehaviour
         levelFactor125 = (float)System.Math.Pow(1.25, storeBuildingLvl);
         levelFactor115 = (float)System.Math.Pow(1.23, storeBuildingLvl);
 
-        ironText.text = System.Convert.ToString(System.Math.Round(40 * levelFactor125).ToString("#,#"));
-        mudText.text = System.Convert.ToString(System.Math.Round(50 * levelFactor125).ToString("#,#"));
-        woodText.text = System.Convert.ToString(System.Math.Round(60 * levelFactor125).ToString("#,#"));
-        farmText.text = System.Convert.ToString(System.Math.Round(1 * levelFactor115).ToString("#,#"));
+        ironText.text = System.Math.Round(40 * levelFactor125).ToString("#,#");
+        mudText.text = System.Math.Round(50 * levelFactor125).ToString("#,#");
+        woodText.text = System.Math.Round(60 * levelFactor125).ToString("#,#");
+        farmText.text = System.Math.Round(1 * levelFactor115).ToString("#,#");
 
-        maxStorageText.text = "Storage: " + System.Convert.ToString(System.Math.Round(1000 * storagelevelFactor).ToString("#,#"));
+        maxStorageText.text = "Storage: " + System.Math.Round(1000 * storagelevelFactor).ToString("#,#");
     }
 
     IEnumerator getTime()

@@ -94,10 +94,10 @@ public class UpgradeWall : MonoBehaviour
         levelFactor128 = (float)System.Math.Pow(1.28, wallBuildingLvl);
         levelFactor115 = (float)System.Math.Pow(1.15, wallBuildingLvl);
 
-        ironText.text = System.Convert.ToString(System.Math.Round(20 * levelFactor125).ToString("#,#"));
-        mudText.text = System.Convert.ToString(System.Math.Round(100 * levelFactor128).ToString("#,#"));
-        woodText.text = System.Convert.ToString(System.Math.Round(50 * levelFactor125).ToString("#,#"));
-        farmText.text = System.Convert.ToString(System.Math.Round(1 * levelFactor115).ToString("#,#"));
+        ironText.text = System.Math.Round(20 * levelFactor125).ToString("#,#");
+        mudText.text = System.Math.Round(100 * levelFactor128).ToString("#,#");
+        woodText.text = System.Math.Round(50 * levelFactor125).ToString("#,#");
+        farmText.text = System.Math.Round(1 * levelFactor115).ToString("#,#");
 
     }
 

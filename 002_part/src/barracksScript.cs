@@ -277,13 +277,13 @@ void Update ()
 
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodText.text) && iron2 + (ironValue - iron) > float.Parse(ironText.text) && mud2 + (mudValue - mud) > float.Parse(mudText.text) && farm2 + (farmValue - farm) > float.Parse(farmText.text)) {
-			maxSPSoldiers.text = Convert.ToString (Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodText.text), (iron2 + (ironValue - iron)) / int.Parse (ironText.text), (mud2 + (mudValue - mud)) / int.Parse (mudText.text), (farm2 + (farmValue - farm)) / int.Parse (farmText.text))).ToString ("#,#"));
+			maxSPSoldiers.text = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodText.text), (iron2 + (ironValue - iron)) / int.Parse (ironText.text), (mud2 + (mudValue - mud)) / int.Parse (mudText.text), (farm2 + (farmValue - farm)) / int.Parse (farmText.text))).ToString ("#,#");
 		}
 		spearSlider.maxValue = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodText.text), (iron2 + (ironValue - iron)) / int.Parse (ironText.text), (mud2 + (mudValue - mud)) / int.Parse (mudText.text), (farm2 + (farmValue - farm)) / int.Parse (farmText.text)));
 		spearInput.text = Convert.ToString (Mathf.Round(spearSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodSWText.text) && iron2 + (ironValue - iron) > float.Parse(ironSWText.text) && mud2 + (mudValue - mud) > float.Parse(mudSWText.text) && farm2 + (farmValue - farm) > float.Parse(farmSWText.text)) {
-			maxSWSoldiers.text = Convert.ToString (Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodSWText.text), (iron2 + (ironValue - iron)) / int.Parse (ironSWText.text), (mud2 + (mudValue - mud)) / int.Parse (mudSWText.text), (farm2 + (farmValue - farm)) / int.Parse (farmSWText.text))).ToString ("#,#"));
+			maxSWSoldiers.text = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodSWText.text), (iron2 + (ironValue - iron)) / int.Parse (ironSWText.text), (mud2 + (mudValue - mud)) / int.Parse (mudSWText.text), (farm2 + (farmValue - farm)) / int.Parse (farmSWText.text))).ToString ("#,#");
 		}
 		swordSlider.maxValue = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodSWText.text), (iron2 + (ironValue - iron)) / int.Parse (ironSWText.text), (mud2 + (mudValue - mud)) / int.Parse (mudSWText.text), (farm2 + (farmValue - farm)) / int.Parse (farmSWText.text)));
 		swordInput.text = Convert.ToString (Mathf.Round(swordSlider.value));
@@ -291,13 +291,13 @@ void Update ()
 
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodAXText.text) && iron2 + (ironValue - iron) > float.Parse(ironAXText.text) && mud2 + (mudValue - mud) > float.Parse(mudAXText.text) && farm2 + (farmValue - farm) > float.Parse(farmAXText.text)) {
-			maxAXSoldiers.text = Convert.ToString (Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodAXText.text), (iron2 + (ironValue - iron)) / int.Parse (ironAXText.text), (mud2 + (mudValue - mud)) / int.Parse (mudAXText.text), (farm2 + (farmValue - farm)) / int.Parse (farmAXText.text))).ToString ("#,#"));
+			maxAXSoldiers.text = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodAXText.text), (iron2 + (ironValue - iron)) / int.Parse (ironAXText.text), (mud2 + (mudValue - mud)) / int.Parse (mudAXText.text), (farm2 + (farmValue - farm)) / int.Parse (farmAXText.text))).ToString ("#,#");
 		}
 		axeSlider.maxValue = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodAXText.text), (iron2 + (ironValue - iron)) / int.Parse (ironAXText.text), (mud2 + (mudValue - mud)) / int.Parse (mudAXText.text), (farm2 + (farmValue - farm)) / int.Parse (farmAXText.text)));
 		axeInput.text = Convert.ToString (Mathf.Round(axeSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodARText.text) && iron2 + (ironValue - iron) > float.Parse(ironARText.text) && mud2 + (mudValue - mud) > float.Parse(mudARText.text) && farm2 + (farmValue - farm) > float.Parse(farmARText.text)) {
-			maxARSoldiers.text = Convert.ToString (Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodARText.text), (iron2 + (ironValue - iron)) / int.Parse (ironARText.text), (mud2 + (mudValue - mud)) / int.Parse (mudARText.text), (farm2 + (farmValue - farm)) / int.Parse (farmARText.text))).ToString ("#,#"));
+			maxARSoldiers.text = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodARText.text), (iron2 + (ironValue - iron)) / int.Parse (ironARText.text), (mud2 + (mudValue - mud)) / int.Parse (mudARText.text), (farm2 + (farmValue - farm)) / int.Parse (farmARText.text))).ToString ("#,#");
 		}
 		archerSlider.maxValue = Mathf.Round (Mathf.Min ((wood2 + (woodValue - wood)) / int.Parse (woodARText.text), (iron2 + (ironValue - iron)) / int.Parse (ironARText.text), (mud2 + (mudValue - mud)) / int.Parse (mudARText.text), (farm2 + (farmValue - farm)) / int.Parse (farmARText.text)));
 		archerInput.text = Convert.ToString (Mathf.Round(archerSlider.value));
@@ -313,7 +313,7 @@ public void upgradeSoldier()
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (spearInput.text) * int.Parse (mudText.text))));
 			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (spearInput.text) * int.Parse (farmText.text))));
 
-			StartCoroutine (updateSoldier ("spearman", Convert.ToString (spearInput.text)));
+			StartCoroutine (updateSoldier ("spearman", spearInput.text));
 		}
 	}
 
@@ -330,7 +330,7 @@ public void upgradeSoldierSW()
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (swordInput.text) * int.Parse (mudSWText.text))));
 			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (swordInput.text) * int.Parse (farmSWText.text))));
 
-			StartCoroutine (updateSoldier ("swordman", Convert.ToString (swordInput.text)));
+			StartCoroutine (updateSoldier ("swordman", swordInput.text));
 		}
 	}
 public void resetSoldierSW()
@@ -346,7 +346,7 @@ public void upgradeSoldierAX()
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (axeInput.text) * int.Parse (mudAXText.text))));
 			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (axeInput.text) * int.Parse (farmAXText.text))));
 
-			StartCoroutine (updateSoldier ("axeman", Convert.ToString (axeInput.text)));
+			StartCoroutine (updateSoldier ("axeman", axeInput.text));
 		}
 	}
 public void resetSoldierAX()
@@ -362,7 +362,7 @@ public void upgradeSoldierAR()
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (archerInput.text) * int.Parse (mudARText.text))));
 			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (archerInput.text) * int.Parse (farmARText.text))));
 
-			StartCoroutine (updateSoldier ("archer", Convert.ToString (archerInput.text)));
+			StartCoroutine (updateSoldier ("archer", archerInput.text));
 		}
 	}
 public void resetSoldierAR()

@@ -14,9 +14,9 @@ public class signUp : MonoBehaviour {
 	IEnumerator signUpButton(){
 		
 		WWWForm sentForm = new WWWForm();	
-		sentForm.AddField("playerUsername", System.Convert.ToString(username.text));
-		sentForm.AddField("playerEmail", System.Convert.ToString(email.text));
-		sentForm.AddField("password", System.Convert.ToString(password.text));
+		sentForm.AddField("playerUsername", username.text);
+		sentForm.AddField("playerEmail", email.text);
+		sentForm.AddField("password", password.text);
 		
 		
 		WWW signUpUrl = new WWW("https://game.example/cot/signUp.php",sentForm);

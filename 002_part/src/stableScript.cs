@@ -236,25 +236,25 @@ public class stableScript : MonoBehaviour {
 
 		//Measures how many troops you can maximum build
 		if (wood2 + (woodValue - wood) > float.Parse(woodText.text) && iron2 + (ironValue - iron) > float.Parse(ironText.text) && mud2 + (mudValue - mud) > float.Parse(mudText.text) && farm2 + (farmValue - farm) > float.Parse(farmText.text)) {
-			maxSPSoldiers.text = Convert.ToString(Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodText.text), (iron2 + (ironValue - iron))/int.Parse(ironText.text), (mud2 + (mudValue - mud))/int.Parse(mudText.text), (farm2 + (farmValue - farm))/int.Parse(farmText.text))).ToString("#,#"));
+			maxSPSoldiers.text = Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodText.text), (iron2 + (ironValue - iron))/int.Parse(ironText.text), (mud2 + (mudValue - mud))/int.Parse(mudText.text), (farm2 + (farmValue - farm))/int.Parse(farmText.text))).ToString("#,#");
 		}
 		spearSlider.maxValue = (float)Math.Round (Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodText.text), (iron2 + (ironValue - iron))/int.Parse(ironText.text), (mud2 + (mudValue - mud))/int.Parse(mudText.text), (farm2 + (farmValue - farm))/int.Parse(farmText.text)));
 		spearInput.text = Convert.ToString (Math.Round(spearSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodSWText.text) && iron2 + (ironValue - iron) > float.Parse(ironSWText.text) && mud2 + (mudValue - mud) > float.Parse(mudSWText.text) && farm2 + (farmValue - farm) > float.Parse(farmSWText.text)) {
-			maxSWSoldiers.text = Convert.ToString(Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodSWText.text), (iron2 + (ironValue - iron))/int.Parse(ironSWText.text), (mud2 + (mudValue - mud))/int.Parse(mudSWText.text), (farm2 + (farmValue - farm))/int.Parse(farmSWText.text))).ToString("#,#"));
+			maxSWSoldiers.text = Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodSWText.text), (iron2 + (ironValue - iron))/int.Parse(ironSWText.text), (mud2 + (mudValue - mud))/int.Parse(mudSWText.text), (farm2 + (farmValue - farm))/int.Parse(farmSWText.text))).ToString("#,#");
 		}
 		swordSlider.maxValue = (float)Math.Round (Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodSWText.text), (iron2 + (ironValue - iron))/int.Parse(ironSWText.text), (mud2 + (mudValue - mud))/int.Parse(mudSWText.text), (farm2 + (farmValue - farm))/int.Parse(farmSWText.text)));
 		swordInput.text = Convert.ToString (Math.Round(swordSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodAXText.text) && iron2 + (ironValue - iron) > float.Parse(ironAXText.text) && mud2 + (mudValue - mud) > float.Parse(mudAXText.text) && farm2 + (farmValue - farm) > float.Parse(farmAXText.text)) {
-			maxAXSoldiers.text = Convert.ToString(Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodAXText.text), (iron2 + (ironValue - iron))/int.Parse(ironAXText.text), (mud2 + (mudValue - mud))/int.Parse(mudAXText.text), (farm2 + (farmValue - farm))/int.Parse(farmAXText.text))).ToString("#,#"));
+			maxAXSoldiers.text = Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodAXText.text), (iron2 + (ironValue - iron))/int.Parse(ironAXText.text), (mud2 + (mudValue - mud))/int.Parse(mudAXText.text), (farm2 + (farmValue - farm))/int.Parse(farmAXText.text))).ToString("#,#");
 		}
 		axeSlider.maxValue = (float)Math.Round (Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodAXText.text), (iron2 + (ironValue - iron))/int.Parse(ironAXText.text), (mud2 + (mudValue - mud))/int.Parse(mudAXText.text), (farm2 + (farmValue - farm))/int.Parse(farmAXText.text)));
 		axeInput.text = Convert.ToString (Math.Round(axeSlider.value));
 
 		if (wood2 + (woodValue - wood) > float.Parse(woodARText.text) && iron2 + (ironValue - iron) > float.Parse(ironARText.text) && mud2 + (mudValue - mud) > float.Parse(mudARText.text) && farm2 + (farmValue - farm) > float.Parse(farmARText.text)) {
-			maxARSoldiers.text = Convert.ToString(Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodARText.text), (iron2 + (ironValue - iron))/int.Parse(ironARText.text), (mud2 + (mudValue - mud))/int.Parse(mudARText.text), (farm2 + (farmValue - farm))/int.Parse(farmARText.text))).ToString("#,#"));
+			maxARSoldiers.text = Math.Round(Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodARText.text), (iron2 + (ironValue - iron))/int.Parse(ironARText.text), (mud2 + (mudValue - mud))/int.Parse(mudARText.text), (farm2 + (farmValue - farm))/int.Parse(farmARText.text))).ToString("#,#");
 		}
 		archerSlider.maxValue = (float)Math.Round (Mathf.Min((wood2 + (woodValue - wood))/int.Parse(woodARText.text), (iron2 + (ironValue - iron))/int.Parse(ironARText.text), (mud2 + (mudValue - mud))/int.Parse(mudARText.text), (farm2 + (farmValue - farm))/int.Parse(farmARText.text)));
 		archerInput.text = Convert.ToString (Math.Round(archerSlider.value));
@@ -267,7 +267,7 @@ public class stableScript : MonoBehaviour {
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (spearInput.text) * int.Parse (ironText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (spearInput.text) * int.Parse (mudText.text))));
 			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (spearInput.text) * int.Parse (farmText.text))));
-			StartCoroutine (updateSoldier ("scout", Convert.ToString (spearInput.text)));
+			StartCoroutine (updateSoldier ("scout", spearInput.text));
 		}
 	}
 
@@ -282,7 +282,7 @@ public class stableScript : MonoBehaviour {
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (swordInput.text) * int.Parse (ironSWText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (swordInput.text) * int.Parse (mudSWText.text))));
 			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (swordInput.text) * int.Parse (farmSWText.text))));
-			StartCoroutine (updateSoldier ("light_cav", Convert.ToString (swordInput.text)));
+			StartCoroutine (updateSoldier ("light_cav", swordInput.text));
 		}
 	}
 
@@ -297,7 +297,7 @@ public class stableScript : MonoBehaviour {
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (axeInput.text) * int.Parse (ironAXText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (axeInput.text) * int.Parse (mudAXText.text))));
 			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (axeInput.text) * int.Parse (farmAXText.text))));
-			StartCoroutine (updateSoldier ("heavy_cav", Convert.ToString (axeInput.text)));
+			StartCoroutine (updateSoldier ("heavy_cav", axeInput.text));
 		}
 	}
 
@@ -312,7 +312,7 @@ public class stableScript : MonoBehaviour {
 			StartCoroutine (updateResource ("iron", Convert.ToString (iron + int.Parse (archerInput.text) * int.Parse (ironARText.text))));
 			StartCoroutine (updateResource ("mud", Convert.ToString (mud + int.Parse (archerInput.text) * int.Parse (mudARText.text))));
 			StartCoroutine (updateResource ("farm", Convert.ToString (farm + int.Parse (archerInput.text) * int.Parse (farmARText.text))));
-			StartCoroutine (updateSoldier ("mount_cav", Convert.ToString (archerInput.text)));
+			StartCoroutine (updateSoldier ("mount_cav", archerInput.text));
 		}
 	}
 

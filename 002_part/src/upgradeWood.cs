@@ -94,11 +94,11 @@ public class UpgradeWood : MonoBehaviour {
 		levelFactor115 = (float)Math.Pow (1.15, woodBuildingLvl);
 
 
-		ironText.text = System.Convert.ToString(Math.Round((40* levelFactor125)).ToString("#,#"));
-		mudText.text = System.Convert.ToString(Math.Round((60 * levelFactor128)).ToString("#,#"));
-		woodText.text = System.Convert.ToString (Math.Round ((50 * levelFactor125)).ToString ("#,#")); 
-		farmText.text =  System.Convert.ToString(Math.Round((1 * levelFactor115)).ToString("#,#"));
-		ProductionText.text = "Production: " + System.Convert.ToString (Math.Round((30* woodProductionFactor)).ToString("#,#")) + " per hour";
+		ironText.text = Math.Round((40* levelFactor125)).ToString("#,#");
+		mudText.text = Math.Round((60 * levelFactor128)).ToString("#,#");
+		woodText.text = Math.Round ((50 * levelFactor125)).ToString ("#,#"); 
+		farmText.text =  Math.Round((1 * levelFactor115)).ToString("#,#");
+		ProductionText.text = "Production: " + Math.Round((30* woodProductionFactor)).ToString("#,#") + " per hour";
 	
 	}
 	

@@ -94,10 +94,10 @@ public class UpgradeWorship : MonoBehaviour {
 		levelFactor125 = (float)Math.Pow(1.26, worshipBuildingLvl);
 		levelFactor128 = (float)Math.Pow(1.26, worshipBuildingLvl);
 		levelFactor115 = (float)Math.Pow (1.15, worshipBuildingLvl);
-		ironText.text = System.Convert.ToString(Math.Round((100* levelFactor125)).ToString("#,#"));
-		mudText.text = System.Convert.ToString(Math.Round((100 * levelFactor128)).ToString("#,#"));
-		woodText.text = System.Convert.ToString (Math.Round ((100 * levelFactor125)).ToString ("#,#")); 
-		farmText.text =  System.Convert.ToString(Math.Round((1 * levelFactor115)).ToString("#,#"));
+		ironText.text = Math.Round((100* levelFactor125)).ToString("#,#");
+		mudText.text = Math.Round((100 * levelFactor128)).ToString("#,#");
+		woodText.text = Math.Round ((100 * levelFactor125)).ToString ("#,#"); 
+		farmText.text =  Math.Round((1 * levelFactor115)).ToString("#,#");
 		
 	}
 	
